@@ -1,0 +1,25 @@
+using System.IO;
+using CBMSIT.Controllers;
+
+namespace CBMSIT.Tests
+{
+    /// <summary>Builds the databases that tests read.</summary>
+    public static class TestDatabases
+    {
+        /// <summary>
+        /// Writes the made-up defaults database of stubs/aidb.sql into a new file at path.
+        /// </summary>
+        public static string CreateDefaults(string path)
+        {
+            string sql = File.ReadAllText(Path.Combine(
+                Path.GetDirectoryName(typeof(TestDatabases).Assembly.Location), "aidb.sql"));
+            CBMDBObject db = new CBMDBObject(path);
+            foreach (string statement in sql.Split(';'))
+            {
+                if (statement.Trim() != "")
+                    db.ExecuteSQLNonQuery(statement);
+            }
+            return path;
+        }
+    }
+}
