@@ -83,9 +83,17 @@ namespace CBMSIT.ProjectCreation
             {
                 DataRow admin = tblAdminBoundaryDefault.Select("AdminBoundaryID = " + spu["AdminBoundaryID"])[0];
                 DataRow eco = tblEcoBoundaryDefault.Select("EcoBoundaryID = " + spu["EcoBoundaryID"])[0];
-                DefaultSPUIDsByName.Add(admin["AdminBoundaryName"] + " - " + eco["EcoBoundaryName"],
-                    Convert.ToInt32(spu["SPUID"]));
+                DefaultSPUIDsByName.Add(GetDefaultSPUName(admin["AdminBoundaryName"].ToString(),
+                    eco["EcoBoundaryName"].ToString()), Convert.ToInt32(spu["SPUID"]));
             }
+        }
+
+        /// <summary>
+        /// The name of the default spatial unit of an admin and an eco boundary.
+        /// </summary>
+        public static string GetDefaultSPUName(string AdminBoundaryName, string EcoBoundaryName)
+        {
+            return AdminBoundaryName + " - " + EcoBoundaryName;
         }
 
         /// <summary>
