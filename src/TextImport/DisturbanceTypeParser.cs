@@ -74,8 +74,8 @@ namespace CBMSIT.TextImport
         {
             Token tok = lexer.GetCurrent();
 
-            // Each line must be exactly a word followed by a quoted description. A blank line or
-            // comment line after the first record is rejected.
+            // Each line must be exactly a word followed by a quoted description; the first bad
+            // token ends the parse.
             while (tok.Data.Name != SpreadsheetLexerData.EOF_TOKEN_NAME)
             {
                 if (tok.Data.Name == SpreadsheetLexerData.WORD_TOKEN_NAME)
@@ -96,11 +96,13 @@ namespace CBMSIT.TextImport
                     else
                     {
                         ParseException.Throw(new ParseException(TextImporter.UnexpectedItemInFile, tok));
+                        return;
                     }
                 }
                 else
                 {
                     ParseException.Throw(new ParseException(TextImporter.UnexpectedItemInFile, tok));
+                    return;
                 }
             }
         }
