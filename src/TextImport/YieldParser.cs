@@ -109,7 +109,7 @@ namespace CBMSIT.TextImport
                         case SpreadsheetLexerData.SEMICOLON_TOKEN_NAME:
                             Errors = string.Format(TextImporter.ClassifierValueNumberError, NumberOfClassifiers);
                             ParseException.Throw(new ParseException(Errors, tok));
-                            break;
+                            return;
                         case SpreadsheetLexerData.WORD_TOKEN_NAME:
                         case SpreadsheetLexerData.INTEGER_TOKEN_NAME:
                         case SpreadsheetLexerData.DOUBLE_TOKEN_NAME:
@@ -130,6 +130,7 @@ namespace CBMSIT.TextImport
                             {
                                 Errors = string.Format(TextImporter.ClassifierValueNumberError, NumberOfClassifiers);
                                 ParseException.Throw(new ParseException(Errors, tok));
+                                return;
                             }
                             break;
                     }
@@ -148,6 +149,7 @@ namespace CBMSIT.TextImport
                 {
                     // A WORD is accepted as the species value, but yield values must be numeric.
                     ParseException.Throw(new ParseException(TextImporter.InvalidClassifierValue, tok));
+                    return;
                 }
 
                 for (int value = 0; value < NumberOfAgeClasses; value++)
@@ -161,10 +163,11 @@ namespace CBMSIT.TextImport
                     {
                         string Errors = string.Format(TextImporter.YieldValueNumberError, NumberOfAgeClasses);
                         ParseException.Throw(new ParseException(Errors, tok));
+                        return;
                     }
                 }
                 // A row is added only once all of its yield values have parsed, since any earlier
-                // error throws.
+                // error ends the parse.
                 Yields.Add(yield);
             }
         }
