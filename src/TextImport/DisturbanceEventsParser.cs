@@ -287,8 +287,6 @@ namespace CBMSIT.TextImport
                     return;
                 }
 
-                // After a spatial reference the next token is read with true, unlike the
-                // transition parser, which reads it with false.
                 if (t.Data.Name == "CR" || t.Data.Name == "LF" || t.Data.Name == "CRLF")
                 {
                     //ignore line returns

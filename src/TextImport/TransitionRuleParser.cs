@@ -272,8 +272,7 @@ namespace CBMSIT.TextImport
 
 
                 // A line end finishes the rule. A trailing integer is read as the spatial
-                // reference, but the line end after it is left unconsumed, so the next rule starts
-                // on that token.
+                // reference, and the line end after it is passed over.
                 if (t.Data.Name == "CR" || t.Data.Name == "LF" || t.Data.Name == "CRLF")
                 {
                     //ignore line returns
@@ -282,7 +281,7 @@ namespace CBMSIT.TextImport
                 else if (t.Data.Name == "Integer")
                 {
                     tr.SpatialReference = System.Convert.ToInt32(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(true);
                 }
                 Transitions.Add(tr);
             }
