@@ -128,7 +128,8 @@ namespace CBMSIT.Tests
             Map(form.dgvSpatialUnits, "Southland", "Southland", "Uplands", "Uplands");
 
             Assert.False(form.CreateProject());
-            Assert.NotEqual("", form.txtStatus.Text.Trim());
+            Assert.EndsWith(string.Format(Global.StringUtilities.GetStringResource(
+                "missingAdminEcoCombination"), "Southland", "Uplands"), form.txtStatus.Text.Trim());
             Assert.True(form.btnCreate.Enabled);
         }
     }
