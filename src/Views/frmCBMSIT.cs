@@ -360,7 +360,8 @@ namespace CBMSIT.Views
         /// <summary>
         /// Validates the mapping and, when it holds no errors, runs ProjectCreator on DBPath in
         /// the dialog's mode, showing its status. Returns true when the project was written; a
-        /// mapping error or a ProjectCreationException is shown in the status box and gives false.
+        /// mapping error or a ProjectCreationException leaves its message in the status box and
+        /// gives false.
         /// </summary>
         internal bool CreateProject()
         {
@@ -388,9 +389,9 @@ namespace CBMSIT.Views
                     mapping, addDataMode, log, status);
                 creator.CreateProject();
             }
-            catch (ProjectCreationException ex)
+            catch (ProjectCreationException)
             {
-                AppendStatus(ex.Message);
+                // ProjectCreator has shown the message as its last status line
                 return false;
             }
             finally
