@@ -101,7 +101,7 @@ namespace CBMSIT.ProjectCreation.Writers
                                     // resolved through the name lookup instead of using the raw
                                     // slot value.
                                     DisturbanceEventCriteriaLookupRow["CRValue"] =
-                                        projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[projectCriteriaID.ToString()];
+                                        projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[value.ToString()];
                                 }
                                 else
                                 {
