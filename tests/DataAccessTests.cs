@@ -10,17 +10,10 @@ namespace CBMSIT.Tests
 {
     public class DataAccessTests
     {
-        static string NewFile()
-        {
-            string path = Path.GetTempFileName();
-            File.Delete(path);
-            return path;
-        }
-
         [Fact]
         public void DefaultsLookupReadsEachKindOfDefault()
         {
-            CBMDefaultsLookup lookup = new CBMDefaultsLookup(TestDatabases.CreateDefaults(NewFile()));
+            CBMDefaultsLookup lookup = new CBMDefaultsLookup(TestDatabases.CreateDefaults(TestDatabases.NewFile()));
             DataRow climate = lookup.tblClimateDefault.Select("DefaultSPUID = 2 AND Year = 2000")[0];
             Assert.Equal(530.0, climate["MeanAnnualPrecip"]);
             int spuid = lookup.DefaultSPUIDsByName["Northland - Uplands"];
@@ -37,7 +30,7 @@ namespace CBMSIT.Tests
         [Fact]
         public void ProjectDataSetSavesAddedChangedAndDeletedRows()
         {
-            string path = NewFile();
+            string path = TestDatabases.NewFile();
             CBMDBObject db = new CBMDBObject(path);
             db.ExecuteSQLNonQuery("CREATE TABLE tblAgeClass (AgeClassID INTEGER PRIMARY KEY, ClassSize INTEGER)");
             db.ExecuteSQLNonQuery("INSERT INTO tblAgeClass VALUES (1, 10)");
@@ -64,7 +57,7 @@ namespace CBMSIT.Tests
         [InlineData("SELECT MAX(ID) FROM t WHERE ID = 9", "0")]
         public void DBObjectRunsStatementsAndScalars(string sql, string expected)
         {
-            CBMDBObject db = new CBMDBObject(NewFile());
+            CBMDBObject db = new CBMDBObject(TestDatabases.NewFile());
             db.ExecuteSQLNonQuery("CREATE TABLE t (ID INTEGER, Name VARCHAR(10))");
             db.ExecuteSQLNonQuery("INSERT INTO t VALUES (1, 'one')");
             Assert.Equal(1, db.GetDataTable("SELECT * FROM t").Rows.Count);

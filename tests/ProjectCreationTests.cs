@@ -16,15 +16,8 @@ namespace CBMSIT.Tests
     /// </summary>
     public class ProjectCreationTests
     {
-        readonly string aidb = TestDatabases.CreateDefaults(NewFile());
-        readonly string project = NewFile();
-
-        static string NewFile()
-        {
-            string path = Path.GetTempFileName();
-            File.Delete(path);
-            return path;
-        }
+        readonly string aidb = TestDatabases.CreateDefaults(TestDatabases.NewFile());
+        readonly string project = TestDatabases.NewFile();
 
         /// <summary>
         /// Maps the data as a user would: Region is the spatial unit classifier, Species the

@@ -7,6 +7,16 @@ namespace CBMSIT.Tests
     public static class TestDatabases
     {
         /// <summary>
+        /// A path in the temp folder where no file is yet.
+        /// </summary>
+        public static string NewFile()
+        {
+            string path = Path.GetTempFileName();
+            File.Delete(path);
+            return path;
+        }
+
+        /// <summary>
         /// Writes the made-up defaults database of stubs/aidb.sql into a new file at path.
         /// </summary>
         public static string CreateDefaults(string path)
