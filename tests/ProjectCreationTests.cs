@@ -125,6 +125,7 @@ namespace CBMSIT.Tests
             data.TransitionRules[1].Percent = 50;
             Assert.StartsWith("The destinations of transition rule SW,? fire add up to a proportion of 1.1,",
                 Assert.Throws<ProjectCreationException>(() => Create(data, Map(data), false)).Message);
+            Assert.False(File.Exists(project));
 
             data = TextImportTests.Import("inventory.txt");
             data.Inventories[0].ClassifierValues[1] = "?";

@@ -35,7 +35,7 @@ namespace CBMSIT.ProjectCreation
         /// <summary>
         /// Runs the writers in an order that fills each lookup before it is read, then saves
         /// every change. A ProjectCreationException stops it; its message is logged, shown as a
-        /// status line and thrown on.
+        /// status line and thrown on, and a new project file is deleted.
         /// </summary>
         public void CreateProject()
         {
@@ -84,6 +84,12 @@ namespace CBMSIT.ProjectCreation
             {
                 Log.WriteLine(ex.Message);
                 Status.AppendStatus(ex.Message);
+                if (!AddDataMode)
+                {
+                    // nothing was saved: drop the new file, so that a corrected try starts anew
+                    ProjectDataset.Close();
+                    File.Delete(projectpath);
+                }
                 throw;
             }
             finally
