@@ -23,8 +23,7 @@ namespace CBMSIT.Tests
     [Collection("ErrorPool")]
     public class DialogTests
     {
-        static readonly string Data = Path.Combine(
-            Path.GetDirectoryName(typeof(DialogTests).Assembly.Location), "data", "import");
+        static readonly string Data = TextImportTests.DataDir;
 
         readonly string dir = Directory.CreateDirectory(
             Path.Combine(Path.GetTempPath(), "dialog-" + Guid.NewGuid().ToString("N"))).FullName;
