@@ -23,12 +23,7 @@ namespace CBMSIT.Tests
         {
             string sql = File.ReadAllText(Path.Combine(
                 Path.GetDirectoryName(typeof(TestDatabases).Assembly.Location), "aidb.sql"));
-            CBMDBObject db = new CBMDBObject(path);
-            foreach (string statement in sql.Split(';'))
-            {
-                if (statement.Trim() != "")
-                    db.ExecuteSQLNonQuery(statement);
-            }
+            new CBMDBObject(path).ExecuteSQLScript(sql);
             return path;
         }
     }

@@ -143,6 +143,20 @@ namespace CBMSIT.Controllers
             }
         }
 
+        /// <summary>
+        /// Runs each statement of a script, the statements separated by semicolons.
+        /// </summary>
+        public void ExecuteSQLScript(string script)
+        {
+            foreach (string statement in script.Split(';'))
+            {
+                if (statement.Trim() != "")
+                {
+                    ExecuteSQLNonQuery(statement);
+                }
+            }
+        }
+
         public string ReturnSQLScalar(string sql)
         {
             object ret = "";

@@ -109,14 +109,7 @@ namespace CBMSIT.ProjectCreation
             {
                 schema = reader.ReadToEnd();
             }
-            CBMDBObject project = new CBMDBObject(projectpath);
-            foreach (string statement in schema.Split(';'))
-            {
-                if (statement.Trim() != "")
-                {
-                    project.ExecuteSQLNonQuery(statement);
-                }
-            }
+            new CBMDBObject(projectpath).ExecuteSQLScript(schema);
         }
     }
 }

@@ -58,14 +58,7 @@ namespace Host
         static void BuildDefaults(string path)
         {
             string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "aidb.sql"));
-            CBMDBObject db = new CBMDBObject(path);
-            foreach (string statement in sql.Split(';'))
-            {
-                if (statement.Trim() != "")
-                {
-                    db.ExecuteSQLNonQuery(statement);
-                }
-            }
+            new CBMDBObject(path).ExecuteSQLScript(sql);
             Console.WriteLine("Built the defaults database {0}", path);
         }
     }
