@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -198,8 +199,8 @@ namespace CBMSIT.Tests
         }
 
         /// <summary>
-        /// Each parser stops at its first bad token; a disturbance type or yield file used to loop
-        /// forever on one, hence the time limit.
+        /// Each parser stops at its first bad token, and lets go of the file; a disturbance type or
+        /// yield file used to loop forever on one, hence the time limit.
         /// </summary>
         [Theory]
         [InlineData("classifiers", "_CLASSIFIER Species\nSW \"Softwood\"\n_AGGREGATE All SW XX\n", 3, "XX")]
@@ -221,6 +222,7 @@ namespace CBMSIT.Tests
             Assert.True(await Task.WhenAny(parse, Task.Delay(10000)) == parse, "The parse did not end.");
             await parse;
 
+            File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             ParseException error = Assert.Single(ParseException.ErrorPool);
             Assert.Equal(path, error.file);
             Assert.Equal(line, error.LineNumber);
@@ -265,6 +267,36 @@ namespace CBMSIT.Tests
         }
 
         /// <summary>
+        /// A file may start with a numeric classifier value, as any later row may.
+        /// </summary>
+        [Theory]
+        [InlineData("inventory", "1 false 30 100 0 0 fire fire\n")]
+        [InlineData("events", "1 false -1 -1 -1 -1 " + NoEligibility + "1 2 A 10 fire 1\n")]
+        [InlineData("transitions", "1 false -1 -1 -1 -1 fire 2 0 0 100\n")]
+        public void ANumericClassifierValueMayStartTheFile(string job, string text)
+        {
+            TextImporter importer = LoadedImporter();
+            importer.ParseClassifiers(WriteFile("_CLASSIFIER Site\n1 \"Good\"\n2 \"Poor\"\n"));
+
+            Assert.Single(Parse(importer, job, WriteFile(text)));
+            Assert.Empty(ParseException.ErrorPool);
+        }
+
+        /// <summary>
+        /// The last inventory row is kept without a line break after it, with or without a spatial
+        /// reference.
+        /// </summary>
+        [Theory]
+        [InlineData("SW R1 false 30 1 0 0 fire fire", -1)]
+        [InlineData("SW R1 false 30 1 0 0 fire fire 7", 7)]
+        public void TheLastInventoryRowNeedsNoLineBreak(string text, int reference)
+        {
+            Inventory row = Assert.Single(LoadedImporter().ParseInventory(WriteFile(text)));
+            Assert.Empty(ParseException.ErrorPool);
+            Assert.Equal(reference, row.SpatialReference);
+        }
+
+        /// <summary>
         /// An importer that holds the classifiers, age classes and disturbance types of data/import.
         /// </summary>
         static TextImporter LoadedImporter()
@@ -276,18 +308,18 @@ namespace CBMSIT.Tests
             return importer;
         }
 
-        static void Parse(TextImporter importer, string job, string path)
+        static IList Parse(TextImporter importer, string job, string path)
         {
             switch (job)
             {
-                case "classifiers": importer.ParseClassifiers(path); break;
-                case "ageclasses": importer.ParseAgeClasses(path); break;
-                case "disturbancetypes": importer.ParseDisturbanceTypes(path); break;
-                case "inventory": importer.ParseInventory(path); break;
-                case "initinventory": importer.ParseInitializedInventory(path); break;
-                case "events": importer.ParseDisturbanceEvents(path); break;
-                case "transitions": importer.ParseTransitionRules(path); break;
-                case "yields": importer.ParseYields(path); break;
+                case "classifiers": return importer.ParseClassifiers(path);
+                case "ageclasses": return importer.ParseAgeClasses(path);
+                case "disturbancetypes": return importer.ParseDisturbanceTypes(path);
+                case "inventory": return importer.ParseInventory(path);
+                case "initinventory": return importer.ParseInitializedInventory(path);
+                case "events": return importer.ParseDisturbanceEvents(path);
+                case "transitions": return importer.ParseTransitionRules(path);
+                default: return importer.ParseYields(path);
             }
         }
 

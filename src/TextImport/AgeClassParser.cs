@@ -7,7 +7,7 @@ namespace CBMSIT.TextImport
     /// <summary>
     /// Reads age class name and size pairs in file order and assigns each class a start year.
     /// </summary>
-    public class AgeClassParser
+    public class AgeClassParser : IDisposable
     {
         public List<AgeClass> AgeClasses = new List<AgeClass>();
         Lexer lexer;
@@ -15,6 +15,14 @@ namespace CBMSIT.TextImport
         {
             lexer = new Lexer(new ReadAheadStream(
                 System.IO.File.OpenRead(Path)));
+        }
+
+        /// <summary>
+        /// Closes the file, which the lexer otherwise holds open until it reads the end.
+        /// </summary>
+        public void Dispose()
+        {
+            lexer.Dispose();
         }
         public void ParseAgeClassFile()
         {

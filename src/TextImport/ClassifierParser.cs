@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using CBMSIT.TextImport;
@@ -11,7 +12,7 @@ namespace WoodStockImportTool.CBM
     /// aggregate of values that the classifier already holds. Classifiers are numbered in file
     /// order, Index from 0 and ID from 1, since the other files key values by column 1..N.
     /// </summary>
-    public class ClassifierParser
+    public class ClassifierParser : IDisposable
     {
         public const string AGGREGATE_WORD = "_AGGREGATE";
 
@@ -21,6 +22,14 @@ namespace WoodStockImportTool.CBM
         public ClassifierParser(string Path)
         {
             lexer = new Lexer(new ReadAheadStream(File.OpenRead(Path)));
+        }
+
+        /// <summary>
+        /// Closes the file, which the lexer otherwise holds open until it reads the end.
+        /// </summary>
+        public void Dispose()
+        {
+            lexer.Dispose();
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace CBMSIT.TextImport
     /// Parses a disturbance events file into DisturbanceEvents, one event per line, checking values
     /// against the supplied lookups.
     /// </summary>
-    public class DisturbanceEventsParser
+    public class DisturbanceEventsParser : IDisposable
     {
         Lexer lexer;
         int NumberOfClassifiers;
@@ -31,6 +31,14 @@ namespace CBMSIT.TextImport
         }
 
         /// <summary>
+        /// Closes the file, which the lexer otherwise holds open until it reads the end.
+        /// </summary>
+        public void Dispose()
+        {
+            lexer.Dispose();
+        }
+
+        /// <summary>
         /// Unlike the transition parser, an empty file, where the first token is EOF, is recorded
         /// as an unexpected item.
         /// </summary>
@@ -47,6 +55,8 @@ namespace CBMSIT.TextImport
                     ParseDisturbanceEvents();
                     return;
                 case "Word":
+                case "Integer":
+                case "Double":
                     ParseDisturbanceEvents();
                     return;
             }

@@ -10,7 +10,7 @@ namespace CBMSIT.TextImport
     /// The DisturbanceTypeParser parses a .txt or .csv file containing 
     /// user-defined disturbance type data into an object model
     /// </summary>
-    public class DisturbanceTypeParser
+    public class DisturbanceTypeParser : IDisposable
     {
         /// <summary>
         /// newdist is never assigned or read in this class.
@@ -26,11 +26,19 @@ namespace CBMSIT.TextImport
         private Lexer lexer;
 
         /// <summary>
-        /// Opens the file here. The lexer holds the stream.
+        /// Opens the file here. The lexer holds the stream until Dispose.
         /// </summary>
         public DisturbanceTypeParser(string Path)
         {
             lexer = new Lexer(new ReadAheadStream(File.OpenRead(Path)));
+        }
+
+        /// <summary>
+        /// Closes the file, which the lexer otherwise holds open until it reads the end.
+        /// </summary>
+        public void Dispose()
+        {
+            lexer.Dispose();
         }
 
         /// <summary>
@@ -58,8 +66,8 @@ namespace CBMSIT.TextImport
                 case SpreadsheetLexerData.CR_TOKEN_NAME:
                 case SpreadsheetLexerData.CRLF_TOKEN_NAME:
                 case SpreadsheetLexerData.COMMENT_LINE_TOKEN_NAME:
-                    // Skips just one leading blank or comment token, and the next token must then
-                    // be a word.
+                    // GetNextToken passes over every leading blank or comment line; the next token
+                    // must then be a word.
                     lexer.GetNextToken();
                     ParseDisturbanceTypes();
                     break;

@@ -10,7 +10,7 @@ namespace CBMSIT.TextImport
     /// checked against the lookups given to the constructor, and the first bad token raises a
     /// ParseException.
     /// </summary>
-    public class InventoryParser
+    public class InventoryParser : IDisposable
     {
         public List<CBMSIT.UserData.Inventory> Inventories = new List<CBMSIT.UserData.Inventory>();
         public List<CBMSIT.UserData.InitializedInventory> InitializedInventory = new List<CBMSIT.UserData.InitializedInventory>();
@@ -22,8 +22,8 @@ namespace CBMSIT.TextImport
         private int NumberOfClassifiers;
         /// <summary>
         /// ClassifierSets must hold at least NumberOfClassifiers sets, indexed by classifier
-        /// position from zero. The file is opened at once, and the stream is held by the lexer for
-        /// the parser's lifetime.
+        /// position from zero. The file is opened at once, and the stream is held by the lexer
+        /// until Dispose.
         /// </summary>
         public InventoryParser(string Path,
             int NumberOfClassifiers, HashSet<string>[] ClassifierSets,
@@ -36,6 +36,14 @@ namespace CBMSIT.TextImport
             this.DisturbanceTypeLookup = DisturbanceTypeLookup;
             lexer = new Lexer(new ReadAheadStream(
                 System.IO.File.OpenRead(Path)));
+        }
+
+        /// <summary>
+        /// Closes the file, which the lexer otherwise holds open until it reads the end.
+        /// </summary>
+        public void Dispose()
+        {
+            lexer.Dispose();
         }
         /// <summary>
         /// The first token is read without advancing. Only a leading newline or comment line is
@@ -57,7 +65,9 @@ namespace CBMSIT.TextImport
                 // A file whose first token is a value has no header to skip, so the current token
                 // is already the first classifier.
                 case "Word":
-                    //If the data starts with a word, dont proceed to the next token
+                case "Integer":
+                case "Double":
+                    //If the data starts with a value, dont proceed to the next token
                     ParseInventory();
                     break;
                 default:
@@ -67,8 +77,8 @@ namespace CBMSIT.TextImport
             }
         }
         /// <summary>
-        /// Unlike the inventory file, a row here may start with a numeric classifier value. Integer
-        /// and Double tokens are therefore accepted as the first token too.
+        /// As in the inventory file, a row may start with a numeric classifier value, so Integer
+        /// and Double tokens are accepted as the first token too.
         /// </summary>
         public void ParseInitializedInventoryFile()
         {
@@ -496,6 +506,13 @@ namespace CBMSIT.TextImport
                     currentToken = lexer.GetNextToken(ignoreNewLines);
                 }
                 //end of carbon information
+                if (currentToken.Data.Name != "CR" && currentToken.Data.Name != "LF" &&
+                    currentToken.Data.Name != "CRLF" && currentToken.Data.Name != "EOF")
+                {
+                    ParseException.Throw(new ParseException(
+                        TextImporter.UnexpectedItemInFile, currentToken));
+                    return;
+                }
                 currentToken = lexer.GetNextToken(true);
                 #endregion
                 this.InitializedInventory.Add(row);
@@ -693,9 +710,9 @@ namespace CBMSIT.TextImport
                         new ParseException(TheError, currentToken));
                     return;
                 }
-                // A row ending straight after the most recent disturbance is added with the
-                // default SpatialReference.
-                if (currentToken.Data.Name == "CR" ||
+                // A row ending straight after the most recent disturbance, at a line break or the
+                // end of the file, is added with the default SpatialReference.
+                if (currentToken.Data.Name == "CR" || currentToken.Data.Name == "EOF" ||
                     currentToken.Data.Name == "LF" || currentToken.Data.Name == "CRLF")
                 {
                     currentToken = lexer.GetNextToken(true);
@@ -705,10 +722,10 @@ namespace CBMSIT.TextImport
                 {
                     inventoryRow.SpatialReference = Convert.ToInt32(currentToken.Value);
                     currentToken = lexer.GetNextToken(ignoreNewLines);
-                    // A row followed by anything other than a line break is not added. The loop
-                    // then starts the next row at that token.
+                    // A row followed by anything other than a line break or the end of the file is
+                    // not added. The loop then starts the next row at that token.
                     if (currentToken.Data.Name ==
-                        "CR" ||
+                        "CR" || currentToken.Data.Name == "EOF" ||
                         currentToken.Data.Name ==
                         "LF" || currentToken.Data.Name == "CRLF")
                     {

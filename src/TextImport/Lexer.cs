@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -8,7 +9,7 @@ namespace CBMSIT.TextImport
     /// breaks, quotes and semicolons are tokens of their own; a line whose first non-blank
     /// character is "!" is one comment token.
     /// </summary>
-    public class Lexer
+    public class Lexer : IDisposable
     {
         private static readonly Regex IntegerPattern = new Regex(@"^[+-]?\d+$");
         private static readonly Regex DoublePattern = new Regex(@"^[+-]?(\d+\.\d*|\.\d+)$");
@@ -25,6 +26,14 @@ namespace CBMSIT.TextImport
         {
             this.stream = stream;
             current = ReadToken();
+        }
+
+        /// <summary>
+        /// Closes the stream.
+        /// </summary>
+        public void Dispose()
+        {
+            stream.Dispose();
         }
 
         public bool EndOfStream

@@ -43,15 +43,14 @@ namespace CBMSIT.TextImport
             this.token = token;
         }
 
-        /// <summary>
-        /// This overload leaves LineNumber at 0 and token null.
-        /// </summary>
         public ParseException(string Message, Token token, Exception innerException)
             : base(Message, innerException)
         {
+            LineNumber = token.LineNumber;
             file = token.File;
             Offset = token.CharIndex;
             Length = token.Value.Length;
+            this.token = token;
         }
 
         public static void Throw(ParseException ex)

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace CBMSIT.TextImport
@@ -6,7 +7,7 @@ namespace CBMSIT.TextImport
     /// Reads a text stream one character at a time, with a look at the next character before it
     /// is read, and counts the characters read.
     /// </summary>
-    public class ReadAheadStream
+    public class ReadAheadStream : IDisposable
     {
         private StreamReader reader;
 
@@ -54,14 +55,25 @@ namespace CBMSIT.TextImport
             int c = reader.Read();
             if (c == -1)
             {
-                reader.Dispose();
-                reader = null;
+                Dispose();
             }
             else
             {
                 Position++;
             }
             return c;
+        }
+
+        /// <summary>
+        /// Closes the stream; later reads give -1.
+        /// </summary>
+        public void Dispose()
+        {
+            if (reader != null)
+            {
+                reader.Dispose();
+                reader = null;
+            }
         }
     }
 }

@@ -111,9 +111,11 @@ namespace CBMSIT.TextImport
  
         public List<Classifier> ParseClassifiers(string Path)
         {
-            ClassifierParser cp = new ClassifierParser(Path);
-            cp.ParseClassifierFile();
-            Classifiers = cp.Classifiers;
+            using (ClassifierParser cp = new ClassifierParser(Path))
+            {
+                cp.ParseClassifierFile();
+                Classifiers = cp.Classifiers;
+            }
             // Replacing the classifier list resets the sets. Sets from an earlier parse are
             // dropped completely.
             NumberOfClassifiers = Classifiers.Count;
@@ -135,9 +137,11 @@ namespace CBMSIT.TextImport
 
         public List<AgeClass> ParseAgeClasses(string Path)
         {
-            AgeClassParser acp = new AgeClassParser(Path);
-            acp.ParseAgeClassFile();
-            AgeClasses = acp.AgeClasses;
+            using (AgeClassParser acp = new AgeClassParser(Path))
+            {
+                acp.ParseAgeClassFile();
+                AgeClasses = acp.AgeClasses;
+            }
             AgeClassLookup = new Dictionary<string, AgeClass>();
             for (int i = 0; i < AgeClasses.Count; i++) {
                 // Throws ArgumentException when two age classes share a name.
@@ -152,17 +156,21 @@ namespace CBMSIT.TextImport
             // Validation uses the current ClassifierSets, AgeClassLookup and
             // DisturbanceTypeLookup. Parse disturbance types first, or this receives a null
             // lookup.
-            DisturbanceEventsParser dep = new DisturbanceEventsParser(Path, NumberOfClassifiers, ClassifierSets, AgeClassLookup, DisturbanceTypeLookup);
-            dep.ParseDisturbanceEventsFile();
-            DisturbanceEvents = dep.DisturbanceEvents;
+            using (DisturbanceEventsParser dep = new DisturbanceEventsParser(Path, NumberOfClassifiers, ClassifierSets, AgeClassLookup, DisturbanceTypeLookup))
+            {
+                dep.ParseDisturbanceEventsFile();
+                DisturbanceEvents = dep.DisturbanceEvents;
+            }
             return DisturbanceEvents;
         }
 
         public List<DisturbanceType> ParseDisturbanceTypes(string Path)
         {
-            DisturbanceTypeParser dtp = new DisturbanceTypeParser(Path);
-            dtp.ParseDisturbanceTypesFile();
-            DisturbanceTypes = dtp.DisturbanceTypes;
+            using (DisturbanceTypeParser dtp = new DisturbanceTypeParser(Path))
+            {
+                dtp.ParseDisturbanceTypesFile();
+                DisturbanceTypes = dtp.DisturbanceTypes;
+            }
             DisturbanceTypeLookup = new HashSet<string>();
             for (int i = 0; i < DisturbanceTypes.Count; i++) {
                 // Keyed by ID, not Name. Other files have to refer to disturbance types by their
@@ -174,17 +182,19 @@ namespace CBMSIT.TextImport
 
         public List<Yield> ParseYields(string Path)
         {
-            YieldParser yp = new YieldParser(Path, NumberOfClassifiers, NumberOfAgeClasses, ClassifierSets);
-            yp.ParseYieldFile();
-            Yields = yp.Yields;
+            using (YieldParser yp = new YieldParser(Path, NumberOfClassifiers, NumberOfAgeClasses, ClassifierSets))
+            {
+                yp.ParseYieldFile();
+                Yields = yp.Yields;
+            }
             return Yields;
         }
 
         /// <summary>
         /// Tells the two inventory layouts apart by counting tokens on the first line that isn't a
-        /// comment. More than NumberOfClassifiers + 8 tokens means the initialized layout. With 3
-        /// classifiers, 12 tokens is initialized and 11 is plain. This requires the classifiers to
-        /// be parsed first.
+        /// comment or blank. More than NumberOfClassifiers + 8 tokens means the initialized layout.
+        /// With 3 classifiers, 12 tokens is initialized and 11 is plain. This requires the
+        /// classifiers to be parsed first.
         /// </summary>
         public InventoryFileType IdentifyInventoryFile(string Path)
         {
@@ -193,15 +203,15 @@ namespace CBMSIT.TextImport
             using (StreamReader sr = new StreamReader(File.OpenRead(Path)))
             {
                 string line; 
-                // Skips lines that start with "!". A whitespace-only line stops the loop. End of
-                // file gives a null line, and Trim then throws NullReferenceException.
+                // Skips lines that start with "!" and blank lines; a file with no other line reads
+                // as an empty one.
                 do 
                 { 
                     line = sr.ReadLine();
-                } while (line.Trim().StartsWith("!") && (line.Trim() != ""));
+                } while (line != null && (line.Trim().StartsWith("!") || (line.Trim() == "")));
 
                 // Tokens are split on spaces and tabs, and runs of either count as one separator.
-                string[] itemizedLine = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] itemizedLine = (line ?? "").Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (itemizedLine.Length > NumberOfClassifiers + 8)
                 {
                     FileType = InventoryFileType.InitializedInventory;
@@ -216,25 +226,31 @@ namespace CBMSIT.TextImport
 
         public List<InitializedInventory> ParseInitializedInventory(string Path)
         {
-            InventoryParser ip = new InventoryParser(Path, this.NumberOfClassifiers, ClassifierSets , AgeClassLookup, DisturbanceTypeLookup);
-            ip.ParseInitializedInventoryFile();
-            InitializedInventory = ip.InitializedInventory;
+            using (InventoryParser ip = new InventoryParser(Path, this.NumberOfClassifiers, ClassifierSets , AgeClassLookup, DisturbanceTypeLookup))
+            {
+                ip.ParseInitializedInventoryFile();
+                InitializedInventory = ip.InitializedInventory;
+            }
             return InitializedInventory;    
         }
 
         public List<Inventory> ParseInventory(string Path)
         {
-            InventoryParser ip = new InventoryParser(Path, this.NumberOfClassifiers, this.ClassifierSets, AgeClassLookup, DisturbanceTypeLookup);
-            ip.ParseInventoryFile();
-            Inventories = ip.Inventories;
+            using (InventoryParser ip = new InventoryParser(Path, this.NumberOfClassifiers, this.ClassifierSets, AgeClassLookup, DisturbanceTypeLookup))
+            {
+                ip.ParseInventoryFile();
+                Inventories = ip.Inventories;
+            }
             return Inventories;
         }
 
         public List<TransitionRule> ParseTransitionRules(string Path)
         {
-            TransitionRuleParser trp = new TransitionRuleParser(Path, NumberOfClassifiers, ClassifierSets, AgeClassLookup, DisturbanceTypeLookup);
-            trp.ParseTransitionRuleFile();
-            Transitions = trp.Transitions;
+            using (TransitionRuleParser trp = new TransitionRuleParser(Path, NumberOfClassifiers, ClassifierSets, AgeClassLookup, DisturbanceTypeLookup))
+            {
+                trp.ParseTransitionRuleFile();
+                Transitions = trp.Transitions;
+            }
             return Transitions;
         }
         

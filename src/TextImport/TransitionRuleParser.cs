@@ -8,7 +8,7 @@ namespace CBMSIT.TextImport
     /// Parses a transition rule file into Transitions, one rule per line, checking each field
     /// against the classifier, age class and disturbance type sets supplied by the caller.
     /// </summary>
-    public class TransitionRuleParser
+    public class TransitionRuleParser : IDisposable
     {
         Lexer lexer;
         int NumberOfClassifiers;
@@ -30,6 +30,14 @@ namespace CBMSIT.TextImport
         }
 
         /// <summary>
+        /// Closes the file, which the lexer otherwise holds open until it reads the end.
+        /// </summary>
+        public void Dispose()
+        {
+            lexer.Dispose();
+        }
+
+        /// <summary>
         /// Skips one leading line break or comment line, then parses rules; an empty file yields no
         /// rules. Any other first token is recorded as an error in ParseException.ErrorPool and
         /// nothing is parsed.
@@ -47,6 +55,8 @@ namespace CBMSIT.TextImport
                     ParseTransitionRules();
                     return;
                 case "Word":
+                case "Integer":
+                case "Double":
                     ParseTransitionRules();
                     return;
                 case "EOF":

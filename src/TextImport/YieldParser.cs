@@ -10,7 +10,7 @@ namespace CBMSIT.TextImport
     /// Reads rows made of NumberOfClassifiers classifier values, then one species value, then
     /// NumberOfAgeClasses yield numbers. A file is parsed into the Yields list.
     /// </summary>
-    public class YieldParser
+    public class YieldParser : IDisposable
     {
 
         //one statement for each classifier's values
@@ -39,8 +39,16 @@ namespace CBMSIT.TextImport
             this.NumberOfAgeClasses = NumberOfAgeClasses;
             this.NumberOfClassifiers = NumberOfClassifiers;
             this.ClassifierSets = ClassifierSets;
-            // The file stream is opened here and is held by the lexer.
+            // The file stream is opened here and is held by the lexer until Dispose.
             lexer = new Lexer(new ReadAheadStream(File.OpenRead(Path)));
+        }
+
+        /// <summary>
+        /// Closes the file, which the lexer otherwise holds open until it reads the end.
+        /// </summary>
+        public void Dispose()
+        {
+            lexer.Dispose();
         }
 
         /// <summary>
@@ -67,8 +75,7 @@ namespace CBMSIT.TextImport
                 case SpreadsheetLexerData.CR_TOKEN_NAME:
                 case SpreadsheetLexerData.CRLF_TOKEN_NAME:
                 case SpreadsheetLexerData.COMMENT_LINE_TOKEN_NAME:
-                    // Only one leading blank or comment token is skipped. If a second one follows,
-                    // ParseYields rejects it as a bad classifier value.
+                    // GetNextToken passes over every leading blank or comment line.
                     lexer.GetNextToken();
                     ParseYields();
                     break;
