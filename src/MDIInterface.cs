@@ -37,6 +37,7 @@ namespace CBMSIT
             newForm = new Views.frmCBMSIT(DBPath, AIDBPath, mode);
             // The form is modal, so Run blocks the host until the user closes it.
             DialogResult result = newForm.ShowDialog();
+            newForm.Dispose();
             if (result == DialogResult.OK)
             {
                 return true;

@@ -63,7 +63,8 @@ namespace CBMSIT.Tests
             DataTable fireOption = Read("SELECT OptionID, ClassifierSetID, Proportion FROM tblTransitionRuleOptionsLookup ORDER BY OptionNumber");
             Assert.Equal(events.Rows[0]["OptionID"], fireOption.Rows[0]["OptionID"]);
             Assert.Equal(0.1, (double)fireOption.Rows[2]["Proportion"], 6);
-            Assert.Equal("HW,?", Read("SELECT Name FROM tblClassifierSets WHERE ClassifierSetID = " + fireOption.Rows[2]["ClassifierSetID"]).Rows[0][0]);
+            // the remainder stays in the rule's source classifier set
+            Assert.Equal("SW,?", Read("SELECT Name FROM tblClassifierSets WHERE ClassifierSetID = " + fireOption.Rows[2]["ClassifierSetID"]).Rows[0][0]);
             Assert.Equal("SW,?", Read("SELECT Name FROM tblClassifierSets WHERE ClassifierSetID = " + events.Rows[0]["ClassifierSetID"]).Rows[0][0]);
 
             // wildfire matrices come by spatial unit, clearcut ones by eco boundary
@@ -74,8 +75,11 @@ namespace CBMSIT.Tests
             DataTable simulation = Read("SELECT s.RunID, s.StandInitID FROM tblSimulation s, tblRunTable r, tblStandInitialization i WHERE s.RunID = r.RunID AND s.StandInitID = i.StandInitID");
             Assert.Equal(new object[] { 1L, 1L }, simulation.Rows[0].ItemArray);
 
+            // a species value mapped to a non-forest type still has its yields' growth curves
             data = TextImportTests.Import("initinventory.txt");
-            Create(data, Map(data), true);
+            MappingOptions mapping = Map(data);
+            mapping.SpeciesOptions.SpeciesTypeMappings["Hardwood"] = "Grassland";
+            Create(data, mapping, true);
 
             Assert.Equal(new object[] { 1L, 2L, 3L, 4L, 5L, 6L },
                 Read("SELECT DisturbanceEventID FROM tblDisturbanceEvents ORDER BY DisturbanceEventID").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
@@ -87,6 +91,19 @@ namespace CBMSIT.Tests
                     Read("SELECT * FROM " + table).Rows.Count);
             }
             Assert.Equal(2L, Read("SELECT MAX(RunID) FROM tblSimulation").Rows[0][0]);
+        }
+
+        [Fact]
+        public void AnEventTakesTheRuleOfItsMostSpecificClassifierSet()
+        {
+            UserDataSet data = TextImportTests.Import("inventory.txt");
+            data.DisturbanceEvents[0].ClassifierValues[2] = "R1";
+            TransitionRule rule = data.TransitionRules[2];
+            rule.SourceClassifierValues = new System.Collections.Generic.Dictionary<int, string> { { 1, "SW" }, { 2, "R1" } };
+            rule.DisturbanceType = "fire";
+            Create(data, Map(data), false);
+
+            Assert.Equal(2L, Read("SELECT OptionID FROM tblDisturbanceEvents WHERE DisturbanceEventID = 1").Rows[0][0]);
         }
 
         [Theory]

@@ -182,7 +182,8 @@ namespace CBMSIT.Controllers
             }
             finally
             {
-                _command.Connection.Close();
+                if (_command != null)
+                    _command.Connection.Close();
                 _command = null;
                 _connect = null;
 

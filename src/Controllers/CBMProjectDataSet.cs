@@ -161,25 +161,34 @@ namespace CBMSIT.Controllers
             object objJRO = Activator.CreateInstance(Type.GetTypeFromProgID("JRO.JetEngine"));
             //Compact into the temp file     
 
+            // A new name beside the database, so no earlier or concurrent compaction's file is in
+            // the way.
+            string tempfilename = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(mdwfilename)),
+                Guid.NewGuid().ToString("N") + ".mdb");
             oParams = new object[2];
             oParams[0] = connectionString;
-            oParams[1] = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\tempdb.mdb;Jet OLEDB:Engine Type=5";
+            oParams[1] = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + tempfilename + ";Jet OLEDB:Engine Type=5";
 
-            // CompactDatabase cannot write over its source, so the output goes to a separate file
-            // that then replaces the original.
-            objJRO.GetType().InvokeMember("CompactDatabase", System.Reflection.BindingFlags.InvokeMethod, null, objJRO, oParams);
+            try
+            {
+                // CompactDatabase cannot write over its source, so the output goes to a separate
+                // file that then replaces the original.
+                objJRO.GetType().InvokeMember("CompactDatabase", System.Reflection.BindingFlags.InvokeMethod, null, objJRO, oParams);
 
 
-            //Delete the old .mdb file     
-            File.Delete(mdwfilename);
+                //Delete the old .mdb file     
+                File.Delete(mdwfilename);
 
-            //Move the compacted .mdb in its place     
-            File.Move("C:\\tempdb.mdb", mdwfilename);
-
-            // Releases the COM object right away rather than waiting for the finalizer, which can
-            // keep the engine loaded.
-            Marshal.ReleaseComObject(objJRO);
-            objJRO = null;
+                //Move the compacted .mdb in its place     
+                File.Move(tempfilename, mdwfilename);
+            }
+            finally
+            {
+                // Releases the COM object right away rather than waiting for the finalizer, which
+                // can keep the engine loaded.
+                Marshal.ReleaseComObject(objJRO);
+                objJRO = null;
+            }
         }
     }
 }

@@ -223,15 +223,24 @@ namespace CBMSIT.ProjectCreation
                         }
                         else
                         {
-                            // When both "?" and the exact value exist, both are appended to the
-                            // same path, making it longer than the query so it is never returned.
+                            // When both "?" and the exact value exist, the exact value takes a new
+                            // pathway, as in the wildcard case above.
                             if (prefixLast.Children.ContainsKey("?"))
                             {
                                 prefix.Add(prefixLast.Children["?"]);
                             }
                             if (prefixLast.Children.ContainsKey(ClassifierSetTokens[Depth]))
                             {
-                                prefix.Add(prefixLast.Children[ClassifierSetTokens[Depth]]);
+                                if (prefix[prefix.Count - 1] != prefixLast)
+                                {
+                                    List<ClassifierTreeNode> NewNode = prefix.GetRange(0, prefix.Count - 1);
+                                    NewNode.Add(prefixLast.Children[ClassifierSetTokens[Depth]]);
+                                    Prefixes.Add(NewNode);
+                                }
+                                else
+                                {
+                                    prefix.Add(prefixLast.Children[ClassifierSetTokens[Depth]]);
+                                }
                             }
                         }
                     }

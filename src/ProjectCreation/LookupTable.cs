@@ -26,8 +26,7 @@ namespace CBMSIT.ProjectCreation
 		}
 
 		/// <summary>
-		/// Collection values are listed item by item; an empty collection makes the trailing ", "
-		/// removal cut the "Key: " text instead.
+		/// Collection values are listed item by item.
 		/// </summary>
 		public string DumpKeyValuePairs()
 		{
@@ -38,11 +37,15 @@ namespace CBMSIT.ProjectCreation
 
 				if (pair.Value is IEnumerable && !(pair.Value is string))
 				{
+					int length = sb.Length;
 					foreach (object obj in (IEnumerable)pair.Value)
 					{
 						sb.Append("Values: " + obj + ", ");
 					}
-					sb.Remove(sb.Length - 2, 2);
+					if (sb.Length > length)
+					{
+						sb.Remove(sb.Length - 2, 2);
+					}
 				}
 				else
 				{

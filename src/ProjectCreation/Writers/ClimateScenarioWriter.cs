@@ -62,51 +62,49 @@ namespace CBMSIT.ProjectCreation.Writers
                         NewClimateRow["MeanAnnualPrecip"] = ClimateRow["MeanAnnualPrecip"];
                         ProjectDataset[CBMProjectTables.tblClimate].Rows.Add(NewClimateRow);
                     }
-
-                    //---------------------------------------------
-                    // Write default climate effect lookup
-                    //---------------------------------------------
-
-                    //get default climate effects
-                    //note: these are different than default values are the growth scaling are different and are not
-                    //.  normalized
-
-                    foreach (DataRow DefaultEffectRow in lookup.tblClimateEffectsDefault.Rows)
-                    {
-                        // The full default effects table is copied once per spatial unit, so a
-                        // group with several units gets duplicate effect rows under the same
-                        // scenario.
-                        DataRow NewClimateEffectsRow = ProjectDataset[CBMProjectTables.tblClimateEffects].NewRow();
-                        NewClimateEffectsRow["SPUGroupClimateScenarioID"] =
-                            CurrentSPUGroupClimateScenarioID;
-
-                        NewClimateEffectsRow["TempOnFireSlope"] =
-                            DefaultEffectRow["TempOnFireSlope"];
-                        NewClimateEffectsRow["TempOnFireIntercept"] =
-                           DefaultEffectRow["TempOnFireIntercept"];
-
-                        NewClimateEffectsRow["TempOnInsectsSlope"] =
-                            DefaultEffectRow["TempOnInsectsSlope"];
-                        NewClimateEffectsRow["TempOnInsectsIntercept"] =
-                           DefaultEffectRow["TempOnInsectsIntercept"];
-
-                        NewClimateEffectsRow["PrecipOnFireSlope"] =
-                            DefaultEffectRow["PrecipOnFireSlope"];
-                        NewClimateEffectsRow["PrecipOnFireIntercept"] =
-                           DefaultEffectRow["PrecipOnFireIntercept"];
-
-                        NewClimateEffectsRow["PrecipOnInsectsSlope"] =
-                            DefaultEffectRow["PrecipOnInsectsSlope"];
-                        NewClimateEffectsRow["PrecipOnInsectsIntercept"] =
-                           DefaultEffectRow["PrecipOnInsectsIntercept"];
-
-                        NewClimateEffectsRow["GrowthSlope"] =
-                           DefaultEffectRow["GrowthSlope"];
-                        NewClimateEffectsRow["GrowthIntercept"] =
-                           DefaultEffectRow["GrowthIntercept"];
-                        ProjectDataset[CBMProjectTables.tblClimateEffects].Rows.Add(NewClimateEffectsRow);
-                    }
                 } //end of SpatialUnitId loop
+
+                //---------------------------------------------
+                // Write default climate effect lookup
+                //---------------------------------------------
+
+                //get default climate effects
+                //note: these are different than default values are the growth scaling are different and are not
+                //.  normalized
+
+                foreach (DataRow DefaultEffectRow in lookup.tblClimateEffectsDefault.Rows)
+                {
+                    // The full default effects table is copied once per scenario.
+                    DataRow NewClimateEffectsRow = ProjectDataset[CBMProjectTables.tblClimateEffects].NewRow();
+                    NewClimateEffectsRow["SPUGroupClimateScenarioID"] =
+                        CurrentSPUGroupClimateScenarioID;
+
+                    NewClimateEffectsRow["TempOnFireSlope"] =
+                        DefaultEffectRow["TempOnFireSlope"];
+                    NewClimateEffectsRow["TempOnFireIntercept"] =
+                       DefaultEffectRow["TempOnFireIntercept"];
+
+                    NewClimateEffectsRow["TempOnInsectsSlope"] =
+                        DefaultEffectRow["TempOnInsectsSlope"];
+                    NewClimateEffectsRow["TempOnInsectsIntercept"] =
+                       DefaultEffectRow["TempOnInsectsIntercept"];
+
+                    NewClimateEffectsRow["PrecipOnFireSlope"] =
+                        DefaultEffectRow["PrecipOnFireSlope"];
+                    NewClimateEffectsRow["PrecipOnFireIntercept"] =
+                       DefaultEffectRow["PrecipOnFireIntercept"];
+
+                    NewClimateEffectsRow["PrecipOnInsectsSlope"] =
+                        DefaultEffectRow["PrecipOnInsectsSlope"];
+                    NewClimateEffectsRow["PrecipOnInsectsIntercept"] =
+                       DefaultEffectRow["PrecipOnInsectsIntercept"];
+
+                    NewClimateEffectsRow["GrowthSlope"] =
+                       DefaultEffectRow["GrowthSlope"];
+                    NewClimateEffectsRow["GrowthIntercept"] =
+                       DefaultEffectRow["GrowthIntercept"];
+                    ProjectDataset[CBMProjectTables.tblClimateEffects].Rows.Add(NewClimateEffectsRow);
+                }
             }//end for each AdminEco
         }//end of function WriteClimateScenario
     }

@@ -73,9 +73,9 @@ namespace CBMSIT.ProjectCreation.Writers
 
                 if (defaultRowMapping.DefaultNonForestTypeRowsByName.ContainsKey(DefaultSpeciesTypeName))
                 {
-                    // Only the local variable changes. Non-forest values get no
-                    // SpeciesTypeIDByClassifierName entry here.
+                    // As in WriteSpeciesTypes, a default nonforesttype gets the id 1.
                     DefaultSpeciesTypeName = NonForestSpeciesType;
+                    projectCreationLookups.SpeciesTypeIDByClassifierName.Add(cv.Name, 1);
                 }
                 else
                 {

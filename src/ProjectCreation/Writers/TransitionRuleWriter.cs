@@ -115,13 +115,13 @@ namespace CBMSIT.ProjectCreation.Writers
                     throw new ProjectCreationException( string.Format( TransitionRuleProportionSumError, KVP.Key.ToString(), Math.Round(propSum, 4)));
                 }
 
-                // The remainder goes to a row that points at the key rule's own target classifier
+                // The remainder goes to a row that points at the key rule's own source classifier
                 // set, with no regeneration delay and no age reset. For example, destinations of
                 // 30 and 50 leave 0.2. The comparison uses the unrounded sum, so a tiny remainder
                 // can still add a row.
                 if (propSum < 1) // Insert rows for transition to the same state.
                 {
-                    int classifierSetID = projectCreationLookups.GetClassifierSetID(classifierIndexing.GetClassifierSetName(KVP.Key.TargetClassifierValues));
+                    int classifierSetID = projectCreationLookups.GetClassifierSetID(classifierIndexing.GetClassifierSetName(KVP.Key.SourceClassifierValues));
 
                     DataRow row = ProjectDataset[CBMProjectTables.tblTransitionRuleOptionsLookup].NewRow();
                     row["OptionID"] = optionID;
