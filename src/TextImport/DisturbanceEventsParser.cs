@@ -71,7 +71,7 @@ namespace CBMSIT.TextImport
         /// </summary>
         public void ParseDisturbanceEvents()
         {
-            bool GetNextToken = false;
+            bool ignoreNewLines = false;
             Token t = lexer.GetCurrent();
                     //continue parsing till EOF
             while (t.Data.Name != "EOF")
@@ -89,7 +89,7 @@ namespace CBMSIT.TextImport
                         if (ClassifierSets[i].Contains(t.Value) || t.Value == "?")
                         {
                             de.ClassifierValues.Add(i + 1, t.Value);
-                            t = lexer.GetNextToken(GetNextToken);
+                            t = lexer.GetNextToken(ignoreNewLines);
                         }
                         else
                         {
@@ -114,7 +114,7 @@ namespace CBMSIT.TextImport
                 if (bool.TryParse(t.Value, out b))
                 {
                     de.UsingAgeClass = b;
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else if (t.Data.Name == "Integer")
                 {
@@ -122,12 +122,12 @@ namespace CBMSIT.TextImport
                     if (x == 0)
                     {
                         de.UsingAgeClass = false;
-                        t = lexer.GetNextToken(GetNextToken);
+                        t = lexer.GetNextToken(ignoreNewLines);
                     }
                     else
                     {
                         de.UsingAgeClass = true;
-                        t = lexer.GetNextToken(GetNextToken);
+                        t = lexer.GetNextToken(ignoreNewLines);
                     }
                 }
                 else
@@ -148,7 +148,7 @@ namespace CBMSIT.TextImport
                         {
                             AgeClass ac = AgeClassLookup[t.Value];
                             de.AgeClasses[i] = ac.StartYear;
-                            t = lexer.GetNextToken(GetNextToken);
+                            t = lexer.GetNextToken(ignoreNewLines);
                         }
                         else
                         {
@@ -167,7 +167,7 @@ namespace CBMSIT.TextImport
                         if (t.Data.Name == "Integer")
                         {
                             de.AgeClasses[i] = System.Convert.ToInt32(t.Value);
-                            t = lexer.GetNextToken(GetNextToken);
+                            t = lexer.GetNextToken(ignoreNewLines);
                         }
                         else
                         {
@@ -186,7 +186,7 @@ namespace CBMSIT.TextImport
                     if (t.Data.Name == "Integer" || t.Data.Name == "Double")
                     {
                         de.EligibilityParameters[i] = System.Convert.ToDouble(t.Value);
-                        t = lexer.GetNextToken(GetNextToken);
+                        t = lexer.GetNextToken(ignoreNewLines);
                     }
                     else
                     {
@@ -200,7 +200,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Integer" || t.Data.Name == "Double")
                 {
                     de.Efficiency = System.Convert.ToDouble(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -215,7 +215,7 @@ namespace CBMSIT.TextImport
                     // The integer is cast to SortType without a range check, so values outside the
                     // enum pass through.
                     de.Sort = (SortType)System.Convert.ToInt32(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -246,7 +246,7 @@ namespace CBMSIT.TextImport
                             ParseException.Throw(new ParseException(msg2, t));
                             return;
                     }
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -259,7 +259,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Integer" || t.Data.Name == "Double")
                 {
                     de.TargetSum = System.Convert.ToDouble(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -273,7 +273,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Word" && DisturbanceTypeLookup.Contains(t.Value))
                 {
                     de.DisturbanceType = t.Value;
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -287,7 +287,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Integer")
                 {
                     de.DisturbanceYear = System.Convert.ToInt32(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {

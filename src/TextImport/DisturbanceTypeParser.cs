@@ -88,14 +88,14 @@ namespace CBMSIT.TextImport
             {
                 if (tok.Data.Name == SpreadsheetLexerData.WORD_TOKEN_NAME)
                 {
-                    string Distname = tok.Value;
+                    string DistTypeID = tok.Value;
                     tok = lexer.GetNextToken();
                     if (tok.Data.Name == SpreadsheetLexerData.QUOTE_TOKEN_NAME)
                     {
                         tok = lexer.GetQuotedValue();
                         string Description = tok.Value;
                         // The description is passed for two of the constructor's arguments.
-                        DisturbanceType Type = new DisturbanceType(Distname, Description, Description);
+                        DisturbanceType Type = new DisturbanceType(DistTypeID, Description, Description);
 
                         DisturbanceTypes.Add(Type);
                         //done with the line, read in LF in preparation for next line

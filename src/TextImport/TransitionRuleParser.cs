@@ -74,7 +74,7 @@ namespace CBMSIT.TextImport
         {
             // Passed as false, so tokens inside a rule are read one by one; only line ends are
             // read with true.
-            bool GetNextToken = false;
+            bool ignoreNewLines = false;
             Token t = lexer.GetCurrent();
             while (t.Data.Name != "EOF")
             {
@@ -96,13 +96,13 @@ namespace CBMSIT.TextImport
                             if (t.Value == "?")
                             {
                                 tr.SourceClassifierValues.Add(i + 1, t.Value);
-                                t = lexer.GetNextToken(GetNextToken);
+                                t = lexer.GetNextToken(ignoreNewLines);
                                 continue;
                             }
                             else if (ClassifierSets[i].Contains(t.Value))
                             {
                                 tr.SourceClassifierValues.Add(i + 1, t.Value);
-                                t = lexer.GetNextToken(GetNextToken);
+                                t = lexer.GetNextToken(ignoreNewLines);
                                 continue;
                             }
                             else
@@ -126,7 +126,7 @@ namespace CBMSIT.TextImport
                 if (bool.TryParse(t.Value, out b))
                 {
                     tr.UsingAgeClass = b;
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else if (t.Data.Name == "Integer")
                 {
@@ -134,12 +134,12 @@ namespace CBMSIT.TextImport
                     if (x == 0)
                     {
                         tr.UsingAgeClass = false;
-                        t = lexer.GetNextToken(GetNextToken);
+                        t = lexer.GetNextToken(ignoreNewLines);
                     }
                     else
                     {
                         tr.UsingAgeClass = true;
-                        t = lexer.GetNextToken(GetNextToken);
+                        t = lexer.GetNextToken(ignoreNewLines);
                     }
                 }
                 else
@@ -161,7 +161,7 @@ namespace CBMSIT.TextImport
                         {
                             AgeClass ac = AgeClassLookup[t.Value];
                             tr.AgeClasses[i] = ac.EndYear;
-                            t = lexer.GetNextToken(GetNextToken);
+                            t = lexer.GetNextToken(ignoreNewLines);
                         }
                         else
                         {
@@ -181,7 +181,7 @@ namespace CBMSIT.TextImport
                         if (t.Data.Name == "Integer")
                         {
                             tr.AgeClasses[i] = System.Convert.ToInt32(t.Value);
-                            t = lexer.GetNextToken(GetNextToken);
+                            t = lexer.GetNextToken(ignoreNewLines);
                         }
                         else
                         {
@@ -198,7 +198,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Word" && DisturbanceTypeLookup.Contains(t.Value))
                 {
                     tr.DisturbanceType = t.Value;
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -222,7 +222,7 @@ namespace CBMSIT.TextImport
                             if (ClassifierSets[i].Contains(t.Value) || t.Value == "?")
                             {
                                 tr.TargetClassifierValues.Add(i + 1, t.Value);
-                                t = lexer.GetNextToken(GetNextToken);
+                                t = lexer.GetNextToken(ignoreNewLines);
                                 continue;
                             }
                             else
@@ -244,7 +244,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Integer" || t.Data.Name == "Double")
                 {
                     tr.RegenDelay = System.Convert.ToDouble(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -257,7 +257,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Integer" || t.Data.Name == "Double")
                 {
                     tr.ResetAge = System.Convert.ToDouble(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
@@ -270,7 +270,7 @@ namespace CBMSIT.TextImport
                 if (t.Data.Name == "Integer" || t.Data.Name == "Double")
                 {
                     tr.Percent = System.Convert.ToDouble(t.Value);
-                    t = lexer.GetNextToken(GetNextToken);
+                    t = lexer.GetNextToken(ignoreNewLines);
                 }
                 else
                 {
