@@ -117,7 +117,7 @@ namespace CBMSIT.ProjectCreation
 
         public List<String> GetMatchingClassifierValues(String PartialValues)
         {
-            return new List<String>(tree.GetMatches(PartialValues)); ;
+            return new List<String>(tree.GetMatches(PartialValues));
         }
 
         /// <summary>
@@ -228,12 +228,12 @@ namespace CBMSIT.ProjectCreation
 
         private bool IsPartialToFullMatch(String[] partials, String full)
         {
-            String[] fullties = full.Split(',');
+            String[] fullValues = full.Split(',');
             for (int i = 0; i < partials.Length; i++)
             {
                 // Each position must match exactly unless the partial holds "?". This assumes full
                 // has at least as many values as partials.
-                if ((partials[i] != fullties[i]) &&
+                if ((partials[i] != fullValues[i]) &&
                     (partials[i] != "?"))
                 {
                     return false;

@@ -45,21 +45,21 @@ namespace CBMSIT.ProjectCreation
             ClassifierIndex = 0;
             ClassifierValue = "";
             int numWildcards = 0;
-            int wildCardIndex = 0;
+            int specificValueIndex = 0;
 
             int classifierValueIndex = 0;
             // Empty entries are removed, so ",," or a trailing comma shifts positions; all sets
             // are assumed to have the same classifier count.
             string[] tokens = set.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (string side in tokens)
+            foreach (string token in tokens)
             {
-                if (side == "?")
+                if (token == "?")
                 {
                     numWildcards += 1;
                 }
                 else
                 {
-                    wildCardIndex = classifierValueIndex;
+                    specificValueIndex = classifierValueIndex;
                 }
 
                 classifierValueIndex++;
@@ -67,8 +67,8 @@ namespace CBMSIT.ProjectCreation
 
             if (numWildcards == tokens.Length - 1)
             {
-                ClassifierIndex = wildCardIndex;
-                ClassifierValue = tokens[wildCardIndex];
+                ClassifierIndex = specificValueIndex;
+                ClassifierValue = tokens[specificValueIndex];
                 return true;
             }
 
@@ -113,8 +113,7 @@ namespace CBMSIT.ProjectCreation
                     // terminal value and the new set is not recorded.
                     if (!Parent.Children.ContainsKey(Token))
                     {
-                        var newNode = new ClassifierTreeNode() { ClassifierValue = Token };
-                        ClassifierTreeNode Child = newNode;
+                        ClassifierTreeNode Child = new ClassifierTreeNode() { ClassifierValue = Token };
                         // Only the node created at the final depth is tagged; a longer set passing
                         // through an existing node never tags it.
                         if (Depth == FinalIndex)
@@ -215,9 +214,9 @@ namespace CBMSIT.ProjectCreation
                                 else
                                 {
                                     //for every other value beyond the first, we create a brand new pathway, tweaking the last node to the value of the wildcard match
-                                    List<ClassifierTreeNode> NewNode = prefix.GetRange(0, prefix.Count - 1);
-                                    NewNode.Add(item.Value);
-                                    Prefixes.Add(NewNode);
+                                    List<ClassifierTreeNode> NewPath = prefix.GetRange(0, prefix.Count - 1);
+                                    NewPath.Add(item.Value);
+                                    Prefixes.Add(NewPath);
                                 }
                             }
                         }
@@ -233,9 +232,9 @@ namespace CBMSIT.ProjectCreation
                             {
                                 if (prefix[prefix.Count - 1] != prefixLast)
                                 {
-                                    List<ClassifierTreeNode> NewNode = prefix.GetRange(0, prefix.Count - 1);
-                                    NewNode.Add(prefixLast.Children[ClassifierSetTokens[Depth]]);
-                                    Prefixes.Add(NewNode);
+                                    List<ClassifierTreeNode> NewPath = prefix.GetRange(0, prefix.Count - 1);
+                                    NewPath.Add(prefixLast.Children[ClassifierSetTokens[Depth]]);
+                                    Prefixes.Add(NewPath);
                                 }
                                 else
                                 {
@@ -339,8 +338,8 @@ namespace CBMSIT.ProjectCreation
         }
 
         /// <summary>
-        /// returns -1 when LeftSet is more general and has an equal match to the right set, 
-        /// returns 1 when RightSet is more general and has a lower count of non-wildcard matches
+        /// returns -1 when LeftSet has more non-wildcard values than the right set,
+        /// returns 1 when RightSet has more non-wildcard values than the left set,
         /// falls back to alphanumeric sort if there is a tie.
         /// </summary>
         /// <param name="LeftSet"></param>
@@ -392,9 +391,7 @@ namespace CBMSIT.ProjectCreation
             }
             //if we've made it here, the left and right sets have the same qualifiers; do an alpha-numerical sort
 
-            int comparisonResult = LeftSet.CompareTo(RightSet);
-
-            return comparisonResult;
+            return LeftSet.CompareTo(RightSet);
         }
     }
 }
