@@ -39,7 +39,7 @@ namespace CBMSIT.ProjectCreation
         /// <summary>
         /// User disturbance type ID to project DistTypeID.
         /// </summary>
-        public LookupTable<string, int> UserDistTypeNameToDistTypeIDLookup;
+        public LookupTable<string, int> UserDistTypeIDToDistTypeIDLookup;
         /// <summary>
         /// Project DistTypeID to default DistTypeID.
         /// </summary>
@@ -78,7 +78,7 @@ namespace CBMSIT.ProjectCreation
             SPUGroupToSPUIDLookup = new LookupTable<int, List<int>>("spatial unit ids by spatial unit group", Log);
             DefaultSPUIDsBySPUGroupID = new LookupTable<int, HashSet<int>>("default spatial unit ids by spatial unit group", Log);
             UserSPUIDToDefaultSPUDataLookup = new LookupTable<int, int[]>("default spatial unit data by spatial unit", Log);
-            UserDistTypeNameToDistTypeIDLookup = new LookupTable<string, int>("disturbance type ids by user disturbance type", Log);
+            UserDistTypeIDToDistTypeIDLookup = new LookupTable<string, int>("disturbance type ids by user disturbance type", Log);
             UserDistTypeIDtoDefaultDistTypeIDLookup = new LookupTable<int, int>("default disturbance type ids by disturbance type id", Log);
             UserDistTypeIDToDefaultDistTypeNameLookup = new LookupTable<string, string>("default disturbance type names by user disturbance type", Log);
             SpeciesTypeIDByClassifierName = new LookupTable<string, int>("species type ids by classifier value", Log);

@@ -31,7 +31,7 @@ namespace CBMSIT.ProjectCreation.Writers
 
         public MappingOptions mapping;
         public CBMProjectDataSet ProjectDataset;
-        public CBMSIT.Mapping.DefaultRows defaultRowMapping;
+        public DefaultRows defaultRowMapping;
         public UserDataSet userdata;
         public ClassifierIndexing classifierIndexing;
         public CBMDefaultsLookup lookup;
@@ -272,7 +272,7 @@ namespace CBMSIT.ProjectCreation.Writers
             {
                 // Progress is reported before the counter moves, so the first entry shows 0. With
                 // 4 entries the sub-task shows 0, 25, 50 and 75.
-                this.Status.SetSubTask(this.GCAssociationTaskLabel, Convert.ToInt32(((double)count / (double)total) * 100));
+                this.Status.SetSubTask(this.GCAssociationTaskLabel, Convert.ToInt32(((double)count / total) * 100));
                 count++;
                 //see if this has an unmatched classifier
                 List<string> matchingClassifierSets = classifierIndexing.GetMatchingClassifierValues(pair.Key);

@@ -25,14 +25,14 @@ namespace CBMSIT.ProjectCreation.Writers
             // The keys in this set hold DMID, DistTypeID, scenario ID and AnnualOrder. Several
             // SPUs in one group can map to the same default matrix row, and without this set the
             // same association would be written once per SPU.
-            HashSet<string> distMatrixDistinctlPropAssociationSet = new HashSet<string>();
+            HashSet<string> distMatrixDistinctPropAssociationSet = new HashSet<string>();
 
 
             foreach (KeyValuePair<int, List<int>> pair in projectCreationLookups.SPUGroupToSPUIDLookup)
             {
                 // One scenario row is written for each SPU group and user disturbance type pair.
                 // For example, 2 groups and 3 types give 6 scenarios with consecutive IDs.
-                foreach (KeyValuePair<string, int> KP in projectCreationLookups.UserDistTypeNameToDistTypeIDLookup)
+                foreach (KeyValuePair<string, int> KP in projectCreationLookups.UserDistTypeIDToDistTypeIDLookup)
                 {
                     DataRow tblSPUGroupDMScenario = ProjectDataset[CBMProjectTables.tblSPUGroupDMScenario].NewRow();
                     tblSPUGroupDMScenario["SPUGroupDMScenarioID"] = id;
@@ -47,7 +47,7 @@ namespace CBMSIT.ProjectCreation.Writers
 
 
                     // This reads the same value as KP.Value.
-                    int distID = projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[KP.Key];
+                    int distID = projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[KP.Key];
                     // Throws KeyNotFoundException if the user disturbance type has no default type
                     // mapped to it.
                     int defaultDistID = projectCreationLookups.UserDistTypeIDtoDefaultDistTypeIDLookup[distID];
@@ -70,9 +70,9 @@ namespace CBMSIT.ProjectCreation.Writers
                                 // The key includes the scenario ID, so the same matrix may still
                                 // appear once under each scenario.
                                 string distMatrixDistinctPropAssociationString = tblDMAssociation_DefaultRow["DMID"] + ", " + KP.Value + ", " + id + ", " + tblDMAssociation_DefaultRow["AnnualOrder"];
-                                if (!distMatrixDistinctlPropAssociationSet.Contains(distMatrixDistinctPropAssociationString))
+                                if (!distMatrixDistinctPropAssociationSet.Contains(distMatrixDistinctPropAssociationString))
                                 {
-                                    distMatrixDistinctlPropAssociationSet.Add(distMatrixDistinctPropAssociationString);
+                                    distMatrixDistinctPropAssociationSet.Add(distMatrixDistinctPropAssociationString);
                                     DataRow tblDMAssociation = ProjectDataset[CBMProjectTables.tblDMAssociation].NewRow();
                                     tblDMAssociation["DMID"] = tblDMAssociation_DefaultRow["DMID"];
                                     tblDMAssociation["DistTypeID"] = KP.Value;
@@ -91,9 +91,9 @@ namespace CBMSIT.ProjectCreation.Writers
                             foreach (DataRow tblDMAssociation_DefaultRow in tblDMAssociation_DefaultRows)
                             {
                                 string distMatrixDistinctPropAssociationString = tblDMAssociation_DefaultRow["DMID"] + ", " + KP.Value + ", " + id + ", " + tblDMAssociation_DefaultRow["AnnualOrder"];
-                                if (!distMatrixDistinctlPropAssociationSet.Contains(distMatrixDistinctPropAssociationString))
+                                if (!distMatrixDistinctPropAssociationSet.Contains(distMatrixDistinctPropAssociationString))
                                 {
-                                    distMatrixDistinctlPropAssociationSet.Add(distMatrixDistinctPropAssociationString);
+                                    distMatrixDistinctPropAssociationSet.Add(distMatrixDistinctPropAssociationString);
                                     DataRow tblDMAssociation = ProjectDataset[CBMProjectTables.tblDMAssociation].NewRow();
                                     tblDMAssociation["DMID"] = tblDMAssociation_DefaultRow["DMID"];
                                     tblDMAssociation["DistTypeID"] = KP.Value;

@@ -91,17 +91,17 @@ namespace CBMSIT.ProjectCreation.Writers
                                     ProjectDataset[CBMProjectTables.tblDisturbanceEventCriteriaLookup].NewRow();
                                 DisturbanceEventCriteriaLookupRow["CriteriaID"]
                                     = CurrentCriteriaID;
-                                SITDisturbanceCriteriaTypes criteriaID = (SITDisturbanceCriteriaTypes)i;
-                                ProjectDisturbanceCriteriaTypes projectCriteriaID =
-                                    lookup.SITtoProjectDBCriteriaTypeIDLookup[criteriaID];
+                                SITDisturbanceCriteriaTypes criteriaType = (SITDisturbanceCriteriaTypes)i;
+                                ProjectDisturbanceCriteriaTypes projectCriteriaType =
+                                    lookup.SITtoProjectDBCriteriaTypeIDLookup[criteriaType];
                                 // Criteria last dist type values come from the userdata.
-                                if (projectCriteriaID == ProjectDisturbanceCriteriaTypes.MinLastDisturbanceType)
+                                if (projectCriteriaType == ProjectDisturbanceCriteriaTypes.MinLastDisturbanceType)
                                 {
                                     // For the last-disturbance-type criterion, the stored value is
                                     // resolved through the name lookup instead of using the raw
                                     // slot value.
                                     DisturbanceEventCriteriaLookupRow["CRValue"] =
-                                        projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[value.ToString()];
+                                        projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[value.ToString()];
                                 }
                                 else
                                 {
@@ -109,7 +109,7 @@ namespace CBMSIT.ProjectCreation.Writers
                                         value;
                                 }
                                 DisturbanceEventCriteriaLookupRow["CriteriaTypeID"] =
-                                    (int)projectCriteriaID;
+                                    (int)projectCriteriaType;
                                 ProjectDataset[CBMProjectTables.tblDisturbanceEventCriteriaLookup].Rows.Add(DisturbanceEventCriteriaLookupRow);
                             }
                         }
@@ -133,7 +133,7 @@ namespace CBMSIT.ProjectCreation.Writers
                 string defaultDistTypeName =
                     projectCreationLookups.UserDistTypeIDToDefaultDistTypeNameLookup[userDisturbanceTypeName];
                 DataRow DefaultDisturbanceRow = defaultRowMapping.DefaultDisturbanceTypeRowsByName[defaultDistTypeName];
-                int DistTypeTempID = Convert.ToInt32(DefaultDisturbanceRow["DistTypeID"]);
+                int DefaultDistTypeID = Convert.ToInt32(DefaultDisturbanceRow["DistTypeID"]);
                 int DistFormat = 0;
                 double DistArea = 0.0f;
                 double MerchCarbonToDisturb = 0.0f;
@@ -163,8 +163,8 @@ namespace CBMSIT.ProjectCreation.Writers
                     // These default disturbance type IDs sort by merchantable volume (condition
                     // 6); all others sort by proportion of records (condition 3). The Merchantable
                     // and Proportion targets below override this choice.
-                    if ((DistTypeTempID == 1) || (DistTypeTempID == 2) || (DistTypeTempID > 11 && DistTypeTempID < 16) ||
-                        (DistTypeTempID > 131 && DistTypeTempID < 142))
+                    if ((DefaultDistTypeID == 1) || (DefaultDistTypeID == 2) || (DefaultDistTypeID > 11 && DefaultDistTypeID < 16) ||
+                        (DefaultDistTypeID > 131 && DefaultDistTypeID < 142))
                         SortingCondition = 6;
                     else
                         SortingCondition = 3;
@@ -172,7 +172,7 @@ namespace CBMSIT.ProjectCreation.Writers
                     // here leaves DistFormat 0 and all amounts at 0.
                     switch (DE.target)
                     {
-                        #region Swtich on DE.target
+                        #region Switch on DE.target
                         case TargetType.Area:
                             {
                                 DistFormat = 1; // Area
@@ -205,10 +205,10 @@ namespace CBMSIT.ProjectCreation.Writers
                 // The spatial-unit group and disturbance type together select the disturbance
                 // group scenario; this key must already exist in the lookup.
                 int SPUGroupID = SPUWriter.GetSPUGroupID(DE.ClassifierValues);
-                int distTypeID = projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[DE.DisturbanceType];
+                int distTypeID = projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[DE.DisturbanceType];
                 string SPUGroupDistTypeKey =
                     projectCreationLookups.GetSPUGroupDistTypeKey(SPUGroupID,distTypeID);
-                int DistrubanceGroupScenarioID = projectCreationLookups.DisturbanceGroupScenarioBySPUGroupAndDistTypeID[SPUGroupDistTypeKey];
+                int DisturbanceGroupScenarioID = projectCreationLookups.DisturbanceGroupScenarioBySPUGroupAndDistTypeID[SPUGroupDistTypeKey];
 
                 #region Write disturbance info for the disturbance event
                 int ClassifierSetID = projectCreationLookups.GetClassifierSetID(
@@ -218,7 +218,7 @@ namespace CBMSIT.ProjectCreation.Writers
                 DisturbanceEventRow["DisturbanceEventID"] =
                     CurrentDisturbanceEventID;
                 DisturbanceEventRow["DisturbanceGroupScenarioID"] =
-                    DistrubanceGroupScenarioID;
+                    DisturbanceGroupScenarioID;
                 DisturbanceEventRow["SVOID"] =
                     DE.SpatialReference;
                 // An event covers exactly one time step, so start and finish are the same year.

@@ -23,7 +23,7 @@ namespace CBMSIT.ProjectCreation.Writers
             foreach (DisturbanceEvent DE in userdata.DisturbanceEvents)
             {
                 int SPUGroupID = SPUWriter.GetSPUGroupID(DE.ClassifierValues);
-                int distTypeID = projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[DE.DisturbanceType];
+                int distTypeID = projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[DE.DisturbanceType];
                 string key = projectCreationLookups.GetSPUGroupDistTypeKey(SPUGroupID, distTypeID);
                 if (!projectCreationLookups.DisturbanceGroupScenarioBySPUGroupAndDistTypeID.ContainsKey(key))
                 {

@@ -26,7 +26,7 @@ namespace CBMSIT.ProjectCreation.Writers
                 int distTypeID = row != null ? Convert.ToInt32(row["DistTypeID"]) :
                     AddRowWithNextID(CBMProjectTables.tblDisturbanceType, "DistTypeID", "Name", dt.Name,
                         "Description", dt.Description, "DefaultDistTypeID", defaultID);
-                projectCreationLookups.UserDistTypeNameToDistTypeIDLookup.Add(dt.ID, distTypeID);
+                projectCreationLookups.UserDistTypeIDToDistTypeIDLookup.Add(dt.ID, distTypeID);
                 projectCreationLookups.UserDistTypeIDtoDefaultDistTypeIDLookup.Add(distTypeID, defaultID);
                 projectCreationLookups.UserDistTypeIDToDefaultDistTypeNameLookup.Add(dt.ID, defaultName);
             }

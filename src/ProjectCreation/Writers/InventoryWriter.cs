@@ -32,8 +32,8 @@ namespace CBMSIT.ProjectCreation.Writers
                     AddInventory(row.ClassifierValues, "Age", row.Age, "Area", row.Area,
                         "SVOID", row.SpatialReference, "Delay", row.Delay,
                         "UNFCCCLandClass", row.UNFCCCLandClass,
-                        "HistoricDistTypeID", projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[row.HistoricDisturbance],
-                        "LastPassDistTypeID", projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[row.MostRecentDisturbance]);
+                        "HistoricDistTypeID", projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[row.HistoricDisturbance],
+                        "LastPassDistTypeID", projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[row.MostRecentDisturbance]);
                 }
             }
             if (userdata.InitializedInventory != null)

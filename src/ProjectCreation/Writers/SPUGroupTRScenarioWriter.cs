@@ -31,7 +31,7 @@ namespace CBMSIT.ProjectCreation.Writers
             foreach (DisturbanceEvent DE in userdata.DisturbanceEvents)
             {
                 int SPUGroupID = SPUWriter.GetSPUGroupID(DE.ClassifierValues);
-                int distTypeID = projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[
+                int distTypeID = projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[
                     DE.DisturbanceType];
                 string SPUGroupDistTypeKey =
                     projectCreationLookups.GetSPUGroupDistTypeKey(SPUGroupID,distTypeID);
@@ -71,7 +71,7 @@ namespace CBMSIT.ProjectCreation.Writers
                         break;
                     }
                     int SPUGroupID = SPUWriter.GetSPUGroupID(tr.SourceClassifierValues);
-                    int distTypeID = projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[
+                    int distTypeID = projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[
                         tr.DisturbanceType];
                     string SPUGroupDistTypeKey =
                         projectCreationLookups.GetSPUGroupDistTypeKey(SPUGroupID, distTypeID);
@@ -111,7 +111,7 @@ namespace CBMSIT.ProjectCreation.Writers
                         projectCreationLookups.ClassifierSetIDsByName[classifierIndexing.GetClassifierSetName(
                             de.Key.SourceClassifierValues)];
 
-                    int distTypeID = projectCreationLookups.UserDistTypeNameToDistTypeIDLookup[
+                    int distTypeID = projectCreationLookups.UserDistTypeIDToDistTypeIDLookup[
                     de.Key.DisturbanceType];
                     string SPUGroupDistTypeKey =
                         projectCreationLookups.GetSPUGroupDistTypeKey(SPUGroupID, distTypeID);

@@ -45,20 +45,20 @@ namespace CBMSIT.ProjectCreation.Writers
                     row["OptionID"] = transitionOptionID;
                     // AgeClasses has to hold at least four values: softwood begin and end, then
                     // hardwood begin and end.
-                    int b1 = item.AgeClasses[0];
-                    int b2 = item.AgeClasses[1];
-                    int b3 = item.AgeClasses[2];
-                    int b4 = item.AgeClasses[3];
+                    int beginSWAge = item.AgeClasses[0];
+                    int endSWAge = item.AgeClasses[1];
+                    int beginHWAge = item.AgeClasses[2];
+                    int endHWAge = item.AgeClasses[3];
 
-                    row["BeginSWAge"] = b1;
-                    row["EndSWAge"] = b2;
-                    row["BeginHWAge"] = b3;
-                    row["EndHWAge"] = b4; 
+                    row["BeginSWAge"] = beginSWAge;
+                    row["EndSWAge"] = endSWAge;
+                    row["BeginHWAge"] = beginHWAge;
+                    row["EndHWAge"] = endHWAge; 
                     row["Description"] = string.Format(
                         StringUtilities.GetStringResource("CBMGIT_DisturbanceForTypeAndAge"),
                         item.DisturbanceType,
                         classifierIndexing.GetClassifierSetName(item.SourceClassifierValues),
-                        b1,b2,b3,b4);
+                        beginSWAge,endSWAge,beginHWAge,endHWAge);
                     ProjectDataset[CBMProjectTables.tblTransitionRuleOptions].Rows.Add(row);
 
                     string key = classifierIndexing.GetClassifierSetNameAndDisturbanceTypeKey(
