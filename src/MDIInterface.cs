@@ -19,12 +19,12 @@ namespace CBMSIT
         /// </summary>
         public bool Run(string DBPath, string AIDBPath, ref ILog log, params string[] Parameters)
         {
-            bool mode = false;
+            bool addDataMode = false;
             if (Parameters.Length == 1)
             {
                 if (Parameters[0] == "AddDataMode")
                 {
-                    mode = true;
+                    addDataMode = true;
                 }
                 else
                 {
@@ -34,7 +34,7 @@ namespace CBMSIT
             //use add data mode to bypass the initial loading and parsign of CBMSIT data tables
             //and allow the AIDB passed from a CBM4 AIDB profile to populate the combo boxes of
             //the open cbmsit instance
-            newForm = new Views.frmCBMSIT(DBPath, AIDBPath, mode);
+            newForm = new Views.frmCBMSIT(DBPath, AIDBPath, addDataMode);
             // The form is modal, so Run blocks the host until the user closes it.
             DialogResult result = newForm.ShowDialog();
             newForm.Dispose();

@@ -14,13 +14,13 @@ namespace CBMSIT.Controllers
     /// </summary>
     public class CBMProjectDataSet
     {
-        private CBMSIT.ProjectCreation.ProjectCreationStatus Status;
+        private ProjectCreationStatus Status;
         private string path;
         private Connection connection;
         private Dictionary<string, CBMTableConnection> connections = new Dictionary<string, CBMTableConnection>();
         private Dictionary<string, DataTable> Tables = new Dictionary<string, DataTable>();
 
-        public CBMProjectDataSet(string Path, CBMSIT.ProjectCreation.ProjectCreationStatus Status)
+        public CBMProjectDataSet(string Path, ProjectCreationStatus Status)
         {
             this.Status = Status;
             path = Path;
@@ -77,8 +77,6 @@ namespace CBMSIT.Controllers
 
         private void CBMProjectDataSet_RowChanging(object sender, DataRowChangeEventArgs e)
         {
-            DataRowAction action = e.Action;
-           
         }
 
         public void Close()
@@ -151,9 +149,9 @@ namespace CBMSIT.Controllers
         /// <summary>
         /// Compacts an Access database in the same directory.  
         /// </summary>
-        /// <param name="mdwfilename">full path of an Access 97-2003 database</param>
+        /// <param name="mdbfilename">full path of an Access 97-2003 database</param>
         /// <param name="connectionString">OLEDB 4.0 connection string to Access database</param>
-        private static void CompactAccessDB(string connectionString, string mdwfilename)
+        private static void CompactAccessDB(string connectionString, string mdbfilename)
         {
             object[] oParams;
 
@@ -163,7 +161,7 @@ namespace CBMSIT.Controllers
 
             // A new name beside the database, so no earlier or concurrent compaction's file is in
             // the way.
-            string tempfilename = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(mdwfilename)),
+            string tempfilename = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(mdbfilename)),
                 Guid.NewGuid().ToString("N") + ".mdb");
             oParams = new object[2];
             oParams[0] = connectionString;
@@ -177,10 +175,10 @@ namespace CBMSIT.Controllers
 
 
                 //Delete the old .mdb file     
-                File.Delete(mdwfilename);
+                File.Delete(mdbfilename);
 
                 //Move the compacted .mdb in its place     
-                File.Move(tempfilename, mdwfilename);
+                File.Move(tempfilename, mdbfilename);
             }
             finally
             {

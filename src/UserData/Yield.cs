@@ -25,9 +25,9 @@ namespace CBMSIT.UserData
                 sb.Append(s + " ");
             }
             sb.Append(SpeciesClassifier);
-            foreach (double age in YieldCurve)
+            foreach (double volume in YieldCurve)
             {
-                sb.Append(" " + age);
+                sb.Append(" " + volume);
             }
             return sb.ToString();
         }
