@@ -10,7 +10,7 @@ using Xunit;
 namespace CBMSIT.Tests
 {
     /// <summary>
-    /// The text import jobs on the file set in data/import, then the parsers' error paths and
+    /// The import of each file of the file set in data/import, then the parsers' error paths and
     /// branches. Every test reads ParseException.ErrorPool, which is static.
     /// </summary>
     [Collection("ErrorPool")]
@@ -213,12 +213,12 @@ namespace CBMSIT.Tests
         [InlineData("transitions", "! header\nSW R1 false 0 9 0 9 flood SW R1 0 0 100\n", 2, "flood")]
         [InlineData("yields", "SW R1 SW 1 2 3\nXX R1 SW 1 2 3\n", 2, null)]
         [InlineData("yields", "SW R1 SW 1 2 3\nSW R1 \"SW\" 1 2 3\n", 2, null)]
-        public async Task BadValueLeavesOneErrorNamingFileAndLine(string job, string text, int line, string value)
+        public async Task BadValueLeavesOneErrorNamingFileAndLine(string fileKind, string text, int line, string value)
         {
             string path = WriteFile(text);
             TextImporter importer = LoadedImporter();
 
-            Task parse = Task.Run(() => Parse(importer, job, path));
+            Task parse = Task.Run(() => Parse(importer, fileKind, path));
             Assert.True(await Task.WhenAny(parse, Task.Delay(10000)) == parse, "The parse did not end.");
             await parse;
 
@@ -242,13 +242,13 @@ namespace CBMSIT.Tests
             "SW ? false -1 -1 -1 -1 " + NoEligibility + "1 2 A 10 fire 2\n")]
         [InlineData("transitions", "SW ? false -1 -1 -1 -1 fire HW ? 0 0 60 7\nSW ? false -1 -1 -1 -1 fire HW ? 0 0 60\n")]
         [InlineData("transitions", "SW,?,false,-1,-1,-1,-1,fire,HW,?,0,0,60,7\r\nSW,?,false,-1,-1,-1,-1,fire,HW,?,0,0,60\r\n")]
-        public void SpatialReferenceEndsItsRowAndTheNextRowParses(string job, string text)
+        public void SpatialReferenceEndsItsRowAndTheNextRowParses(string fileKind, string text)
         {
             string path = WriteFile(text);
             TextImporter importer = LoadedImporter();
             int[] references;
 
-            switch (job)
+            switch (fileKind)
             {
                 case "inventory":
                     Assert.Equal(InventoryFileType.Inventory, importer.IdentifyInventoryFile(path));
@@ -273,12 +273,12 @@ namespace CBMSIT.Tests
         [InlineData("inventory", "1 false 30 100 0 0 fire fire\n")]
         [InlineData("events", "1 false -1 -1 -1 -1 " + NoEligibility + "1 2 A 10 fire 1\n")]
         [InlineData("transitions", "1 false -1 -1 -1 -1 fire 2 0 0 100\n")]
-        public void ANumericClassifierValueMayStartTheFile(string job, string text)
+        public void ANumericClassifierValueMayStartTheFile(string fileKind, string text)
         {
             TextImporter importer = LoadedImporter();
             importer.ParseClassifiers(WriteFile("_CLASSIFIER Site\n1 \"Good\"\n2 \"Poor\"\n"));
 
-            Assert.Single(Parse(importer, job, WriteFile(text)));
+            Assert.Single(Parse(importer, fileKind, WriteFile(text)));
             Assert.Empty(ParseException.ErrorPool);
         }
 
@@ -308,9 +308,9 @@ namespace CBMSIT.Tests
             return importer;
         }
 
-        static IList Parse(TextImporter importer, string job, string path)
+        static IList Parse(TextImporter importer, string fileKind, string path)
         {
-            switch (job)
+            switch (fileKind)
             {
                 case "classifiers": return importer.ParseClassifiers(path);
                 case "ageclasses": return importer.ParseAgeClasses(path);
