@@ -241,9 +241,9 @@ namespace CBMSIT.TextImport
                             de.target = TargetType.Merchantable;
                             break;
                         default:
-                            string msg2 = string.Format(
+                            string msg = string.Format(
                         TextImporter.InvalidTargetTypeToken, t.Value);
-                            ParseException.Throw(new ParseException(msg2, t));
+                            ParseException.Throw(new ParseException(msg, t));
                             return;
                     }
                     t = lexer.GetNextToken(ignoreNewLines);

@@ -31,11 +31,11 @@ namespace CBMSIT.ProjectCreation.Writers
             {
                 // The indexer throws KeyNotFoundException for a description with no mapping, so
                 // ValidateSpeciesMapping should pass first.
-                string stmap = mapping.SpeciesOptions.SpeciesTypeMappings[cv.Description];
+                string DefaultSpeciesTypeName = mapping.SpeciesOptions.SpeciesTypeMappings[cv.Description];
 
-                if (!defaultRowMapping.DefaultNonForestTypeRowsByName.ContainsKey( stmap ) )
+                if (!defaultRowMapping.DefaultNonForestTypeRowsByName.ContainsKey( DefaultSpeciesTypeName ) )
                 { 
-                    DataRow defaultrow = defaultRowMapping.DefaultSpeciesTypeRowsByName[stmap];
+                    DataRow defaultrow = defaultRowMapping.DefaultSpeciesTypeRowsByName[DefaultSpeciesTypeName];
                     DataRow newRow = ProjectDataset[CBMProjectTables.tblSpeciesType].NewRow();
                     newRow["SpeciesTypeID"] = speciestypeid;
                     newRow["SpeciesTypeName"] = defaultrow["SpeciesTypeName"];
