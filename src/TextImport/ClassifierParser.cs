@@ -39,7 +39,7 @@ namespace WoodStockImportTool.CBM
         {
             Classifier classifier = null;
             Token tok = lexer.GetCurrent();
-            if (IsLineBreak(tok))
+            if (Lexer.IsLineBreakOrComment(tok))
             {
                 tok = lexer.GetNextToken(true);
             }
@@ -133,14 +133,6 @@ namespace WoodStockImportTool.CBM
             return tok.Data.Name == SpreadsheetLexerData.WORD_TOKEN_NAME ||
                 tok.Data.Name == SpreadsheetLexerData.INTEGER_TOKEN_NAME ||
                 tok.Data.Name == SpreadsheetLexerData.DOUBLE_TOKEN_NAME;
-        }
-
-        private static bool IsLineBreak(Token tok)
-        {
-            return tok.Data.Name == SpreadsheetLexerData.LF_TOKEN_NAME ||
-                tok.Data.Name == SpreadsheetLexerData.CR_TOKEN_NAME ||
-                tok.Data.Name == SpreadsheetLexerData.CRLF_TOKEN_NAME ||
-                tok.Data.Name == SpreadsheetLexerData.COMMENT_LINE_TOKEN_NAME;
         }
     }
 }

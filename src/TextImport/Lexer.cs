@@ -91,7 +91,10 @@ namespace CBMSIT.TextImport
             return current;
         }
 
-        private static bool IsLineBreakOrComment(Token token)
+        /// <summary>
+        /// True for a line break or a comment line, the tokens that GetNextToken can pass over.
+        /// </summary>
+        internal static bool IsLineBreakOrComment(Token token)
         {
             switch (token.Data.Name)
             {
