@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using CBMSIT.ProjectCreation;
@@ -136,6 +137,52 @@ namespace CBMSIT.Controllers
         public int GetMaxValue(string ColumnName, CBMProjectTables Table)
         {
             return GetMaxValue(ColumnName, System.Enum.GetName(typeof(CBMProjectTables), Table));
+        }
+
+        /// <summary>
+        /// The first row of the table whose columns hold the given values, given as column name,
+        /// value, column name, value...; null when no row does. Values compare as text, so an int
+        /// matches the same number read back as a long.
+        /// </summary>
+        public DataRow FindRow(CBMProjectTables Table, params object[] ColumnsAndValues)
+        {
+            foreach (DataRow row in this[Table].Rows)
+            {
+                bool match = true;
+                for (int i = 0; i < ColumnsAndValues.Length; i += 2)
+                {
+                    match &= row[(string)ColumnsAndValues[i]].ToString() == ColumnsAndValues[i + 1].ToString();
+                }
+                if (match)
+                {
+                    return row;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Adds a row to the table holding the given values, given as column name, value, column
+        /// name, value...
+        /// </summary>
+        public void AddRow(CBMProjectTables Table, params object[] ColumnsAndValues)
+        {
+            DataRow row = this[Table].NewRow();
+            for (int i = 0; i < ColumnsAndValues.Length; i += 2)
+            {
+                row[(string)ColumnsAndValues[i]] = ColumnsAndValues[i + 1];
+            }
+            this[Table].Rows.Add(row);
+        }
+
+        /// <summary>
+        /// Adds a row holding the next id in IDColumn and the given values, and returns the id.
+        /// </summary>
+        public int AddRowWithNextID(CBMProjectTables Table, string IDColumn, params object[] ColumnsAndValues)
+        {
+            int id = GetMaxValue(IDColumn, Table) + 1;
+            AddRow(Table, new object[] { IDColumn, id }.Concat(ColumnsAndValues).ToArray());
+            return id;
         }
 
         /// <summary>

@@ -100,22 +100,15 @@ namespace CBMSIT.ProjectCreation
             {
                 return id;
             }
-            id = ProjectDataset.GetMaxValue("ClassifierSetID", CBMProjectTables.tblClassifierSets) + 1;
-            DataRow setRow = ProjectDataset[CBMProjectTables.tblClassifierSets].NewRow();
-            setRow["ClassifierSetID"] = id;
-            setRow["Name"] = Name;
-            ProjectDataset[CBMProjectTables.tblClassifierSets].Rows.Add(setRow);
+            id = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblClassifierSets, "ClassifierSetID", "Name", Name);
 
             string[] values = Name.Split(',');
             for (int i = 0; i < values.Length; i++)
             {
                 if (values[i] != "?")
                 {
-                    DataRow valueRow = ProjectDataset[CBMProjectTables.tblClassifierSetValues].NewRow();
-                    valueRow["ClassifierSetID"] = id;
-                    valueRow["ClassifierID"] = ClassifierIDs[i];
-                    valueRow["ClassifierValueID"] = ClassifierValueIDsByName[i][values[i]];
-                    ProjectDataset[CBMProjectTables.tblClassifierSetValues].Rows.Add(valueRow);
+                    ProjectDataset.AddRow(CBMProjectTables.tblClassifierSetValues, "ClassifierSetID", id,
+                        "ClassifierID", ClassifierIDs[i], "ClassifierValueID", ClassifierValueIDsByName[i][values[i]]);
                 }
             }
             ClassifierSetIDsByName.Add(Name, id);

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using CBMSIT.Controllers;
 using CBMSIT.Mapping;
 
@@ -207,52 +205,6 @@ namespace CBMSIT.ProjectCreation.Writers
             this.Status = parent.Status;
             this.Log = parent.Log;
 
-        }
-
-        /// <summary>
-        /// The first row of the table whose columns hold the given values, given as column name,
-        /// value, column name, value...; null when no row does. Values compare as text, so an int
-        /// matches the same number read back as a long.
-        /// </summary>
-        protected DataRow FindRow(CBMProjectTables Table, params object[] ColumnsAndValues)
-        {
-            foreach (DataRow row in ProjectDataset[Table].Rows)
-            {
-                bool match = true;
-                for (int i = 0; i < ColumnsAndValues.Length; i += 2)
-                {
-                    match &= row[(string)ColumnsAndValues[i]].ToString() == ColumnsAndValues[i + 1].ToString();
-                }
-                if (match)
-                {
-                    return row;
-                }
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// Adds a row to the table holding the given values, given as column name, value, column
-        /// name, value...
-        /// </summary>
-        protected void AddRow(CBMProjectTables Table, params object[] ColumnsAndValues)
-        {
-            DataRow row = ProjectDataset[Table].NewRow();
-            for (int i = 0; i < ColumnsAndValues.Length; i += 2)
-            {
-                row[(string)ColumnsAndValues[i]] = ColumnsAndValues[i + 1];
-            }
-            ProjectDataset[Table].Rows.Add(row);
-        }
-
-        /// <summary>
-        /// Adds a row holding the next id in IDColumn and the given values, and returns the id.
-        /// </summary>
-        protected int AddRowWithNextID(CBMProjectTables Table, string IDColumn, params object[] ColumnsAndValues)
-        {
-            int id = ProjectDataset.GetMaxValue(IDColumn, Table) + 1;
-            AddRow(Table, new object[] { IDColumn, id }.Concat(ColumnsAndValues).ToArray());
-            return id;
         }
 
         /// <summary>

@@ -18,9 +18,9 @@ namespace CBMSIT.ProjectCreation.Writers
             Status.AppendStatus(GeneratingAgeClassesStatusString);
             foreach (AgeClass ac in userdata.AgeClasses)
             {
-                DataRow row = FindRow(CBMProjectTables.tblAgeClass, "Name", ac.Name);
+                DataRow row = ProjectDataset.FindRow(CBMProjectTables.tblAgeClass, "Name", ac.Name);
                 int id = row != null ? Convert.ToInt32(row["AgeClassID"]) :
-                    AddRowWithNextID(CBMProjectTables.tblAgeClass, "AgeClassID", "Name", ac.Name,
+                    ProjectDataset.AddRowWithNextID(CBMProjectTables.tblAgeClass, "AgeClassID", "Name", ac.Name,
                         "ClassSize", ac.Size, "StartAge", ac.StartYear, "EndAge", ac.EndYear);
                 projectCreationLookups.AgeClassIDByName.Add(ac.Name, id);
             }

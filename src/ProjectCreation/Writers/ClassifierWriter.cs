@@ -19,18 +19,18 @@ namespace CBMSIT.ProjectCreation.Writers
             Status.AppendStatus(GeneratingClassifiersStatusString);
             foreach (Classifier c in userdata.Classifiers)
             {
-                DataRow row = FindRow(CBMProjectTables.tblClassifiers, "Name", c.Name);
+                DataRow row = ProjectDataset.FindRow(CBMProjectTables.tblClassifiers, "Name", c.Name);
                 int classifierID = row != null ? Convert.ToInt32(row["ClassifierID"]) :
-                    AddRowWithNextID(CBMProjectTables.tblClassifiers, "ClassifierID", "Name", c.Name);
+                    ProjectDataset.AddRowWithNextID(CBMProjectTables.tblClassifiers, "ClassifierID", "Name", c.Name);
 
                 LookupTable<string, int> valueIDs = new LookupTable<string, int>(
                     "classifier value ids of " + c.Name, Log);
                 foreach (ClassifierValue cv in c.ClassifierValues)
                 {
-                    DataRow valueRow = FindRow(CBMProjectTables.tblClassifierValues,
+                    DataRow valueRow = ProjectDataset.FindRow(CBMProjectTables.tblClassifierValues,
                         "ClassifierID", classifierID, "Name", cv.Name);
                     valueIDs.Add(cv.Name, valueRow != null ? Convert.ToInt32(valueRow["ClassifierValueID"]) :
-                        AddRowWithNextID(CBMProjectTables.tblClassifierValues, "ClassifierValueID",
+                        ProjectDataset.AddRowWithNextID(CBMProjectTables.tblClassifierValues, "ClassifierValueID",
                             "ClassifierID", classifierID, "Name", cv.Name, "Description", cv.Description));
                 }
                 projectCreationLookups.ClassifierIDs.Add(classifierID);

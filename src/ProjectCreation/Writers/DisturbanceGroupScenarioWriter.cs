@@ -28,8 +28,8 @@ namespace CBMSIT.ProjectCreation.Writers
                 if (!projectCreationLookups.DisturbanceGroupScenarioBySPUGroupAndDistTypeID.ContainsKey(key))
                 {
                     projectCreationLookups.DisturbanceGroupScenarioBySPUGroupAndDistTypeID.Add(key,
-                        AddRowWithNextID(CBMProjectTables.tblDisturbanceGroupScenario, "DisturbanceGroupScenarioID",
-                            "SPUGroupID", SPUGroupID, "DistTypeID", distTypeID,
+                        ProjectDataset.AddRowWithNextID(CBMProjectTables.tblDisturbanceGroupScenario,
+                            "DisturbanceGroupScenarioID", "SPUGroupID", SPUGroupID, "DistTypeID", distTypeID,
                             "Name", string.Format(tblDisturbanceGroupScenarioRowName, SPUGroupID, DE.DisturbanceType),
                             "Description", string.Format(tblDisturbanceGroupScenarioRowDescription, SPUGroupID, DE.DisturbanceType)));
                 }

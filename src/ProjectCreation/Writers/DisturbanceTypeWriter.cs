@@ -21,10 +21,10 @@ namespace CBMSIT.ProjectCreation.Writers
                 string defaultName = mapping.DisturbanceTypeOptions.Mapping[dt.Name];
                 int defaultID = Convert.ToInt32(
                     defaultRowMapping.DefaultDisturbanceTypeRowsByName[defaultName]["DistTypeID"]);
-                DataRow row = FindRow(CBMProjectTables.tblDisturbanceType,
+                DataRow row = ProjectDataset.FindRow(CBMProjectTables.tblDisturbanceType,
                     "Name", dt.Name, "DefaultDistTypeID", defaultID);
                 int distTypeID = row != null ? Convert.ToInt32(row["DistTypeID"]) :
-                    AddRowWithNextID(CBMProjectTables.tblDisturbanceType, "DistTypeID", "Name", dt.Name,
+                    ProjectDataset.AddRowWithNextID(CBMProjectTables.tblDisturbanceType, "DistTypeID", "Name", dt.Name,
                         "Description", dt.Description, "DefaultDistTypeID", defaultID);
                 projectCreationLookups.UserDistTypeIDToDistTypeIDLookup.Add(dt.ID, distTypeID);
                 projectCreationLookups.UserDistTypeIDtoDefaultDistTypeIDLookup.Add(distTypeID, defaultID);

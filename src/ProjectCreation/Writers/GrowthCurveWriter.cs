@@ -18,7 +18,7 @@ namespace CBMSIT.ProjectCreation.Writers
             foreach (Yield y in userdata.Yields)
             {
                 string classifierSetName = classifierIndexing.GetClassifierSetName(y.Classifiers);
-                int gcID = AddRowWithNextID(CBMProjectTables.tblGC, "GCID",
+                int gcID = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblGC, "GCID",
                     "ClassifierSetID", projectCreationLookups.GetClassifierSetID(classifierSetName),
                     "SpeciesTypeID", projectCreationLookups.SpeciesTypeIDByClassifierName[y.SpeciesClassifier]);
                 for (int i = 0; i < y.YieldCurve.Count; i++)

@@ -67,7 +67,7 @@ namespace CBMSIT.ProjectCreation.Writers
             string name = classifierIndexing.GetClassifierSetName(classifierValues);
             object[] setAndSPU = { "ClassifierSetID", projectCreationLookups.GetClassifierSetID(name),
                 "SPUID", SPUWriter.GetSPUID(classifierValues) };
-            int inventoryID = AddRowWithNextID(CBMProjectTables.tblInventory, "InventoryID",
+            int inventoryID = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblInventory, "InventoryID",
                 setAndSPU.Concat(ColumnsAndValues).ToArray());
             if (!projectCreationLookups.InventoryIDsByClassifier.ContainsKey(name))
             {
@@ -92,7 +92,8 @@ namespace CBMSIT.ProjectCreation.Writers
                     int gcID;
                     if (gcidByInventoryID.TryGetValue(inventoryID, out gcID))
                     {
-                        AddRow(CBMProjectTables.tblGCAssociation, "InventoryID", inventoryID, "GCID", gcID);
+                        ProjectDataset.AddRow(CBMProjectTables.tblGCAssociation,
+                            "InventoryID", inventoryID, "GCID", gcID);
                     }
                     else
                     {

@@ -15,34 +15,37 @@ namespace CBMSIT.ProjectCreation.Writers
         public void WriteRunTables()
         {
             Status.AppendStatus(GeneratingRunTablesStatusString);
-            projectCreationLookups.RunDOMTurnoverScenarioID = AddRowWithNextID(CBMProjectTables.tblRunDOMTurnoverScenario,
-                "RunDOMTurnoverScenarioID", "Name", string.Format(RunDOMTurnoverAssumption, ProjectName));
+            projectCreationLookups.RunDOMTurnoverScenarioID = ProjectDataset.AddRowWithNextID(
+                CBMProjectTables.tblRunDOMTurnoverScenario, "RunDOMTurnoverScenarioID",
+                "Name", string.Format(RunDOMTurnoverAssumption, ProjectName));
 
-            int runDMScenarioID = AddRowWithNextID(CBMProjectTables.tblRunDMScenario, "RunDMScenarioID",
+            int runDMScenarioID = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblRunDMScenario, "RunDMScenarioID",
                 "Name", string.Format(RunDMScenario, ProjectName));
             foreach (DataRow row in projectCreationLookups.AddedSPUGroupDMScenarioRows)
             {
-                AddRow(CBMProjectTables.tblRunDMScenarioLookup, "RunDMScenarioID", runDMScenarioID,
+                ProjectDataset.AddRow(CBMProjectTables.tblRunDMScenarioLookup, "RunDMScenarioID", runDMScenarioID,
                     "SPUGroupDMScenarioID", row["SPUGroupDMScenarioID"]);
             }
 
-            int runClimateScenarioID = AddRowWithNextID(CBMProjectTables.tblRunClimateScenario, "RunClimateScenarioID",
-                "Name", string.Format(RunClimateScenario, ProjectName));
+            int runClimateScenarioID = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblRunClimateScenario,
+                "RunClimateScenarioID", "Name", string.Format(RunClimateScenario, ProjectName));
             foreach (DataRow row in projectCreationLookups.AddedSPUGroupClimateScenarioRows)
             {
-                AddRow(CBMProjectTables.tblRunClimateScenarioLookup, "RunClimateScenarioID", runClimateScenarioID,
+                ProjectDataset.AddRow(CBMProjectTables.tblRunClimateScenarioLookup,
+                    "RunClimateScenarioID", runClimateScenarioID,
                     "SPUGroupClimateScenarioID", row["SPUGroupClimateScenarioID"]);
             }
 
-            int runDisturbanceScenarioID = AddRowWithNextID(CBMProjectTables.tblRunDisturbanceScenario,
+            int runDisturbanceScenarioID = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblRunDisturbanceScenario,
                 "RunDisturbanceScenarioID", "Name", string.Format(RunDisturbanceScenario, ProjectName));
             foreach (int disturbanceGroupScenarioID in projectCreationLookups.DisturbanceGroupScenarioBySPUGroupAndDistTypeID.Values)
             {
-                AddRow(CBMProjectTables.tblRunDisturbanceScenarioLookup, "RunDisturbanceScenarioID", runDisturbanceScenarioID,
+                ProjectDataset.AddRow(CBMProjectTables.tblRunDisturbanceScenarioLookup,
+                    "RunDisturbanceScenarioID", runDisturbanceScenarioID,
                     "DisturbanceGroupScenarioID", disturbanceGroupScenarioID);
             }
 
-            projectCreationLookups.RunID = AddRowWithNextID(CBMProjectTables.tblRunTable, "RunID",
+            projectCreationLookups.RunID = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblRunTable, "RunID",
                 "Name", string.Format(tblRunTableName, ProjectName),
                 "RunDOMTurnoverScenarioID", projectCreationLookups.RunDOMTurnoverScenarioID,
                 "RunDMScenarioID", runDMScenarioID, "RunClimateScenarioID", runClimateScenarioID,
@@ -55,8 +58,9 @@ namespace CBMSIT.ProjectCreation.Writers
         public void WriteStandInitialization()
         {
             Status.AppendStatus(GeneratingStandInitializationStatusString);
-            projectCreationLookups.StandInitID = AddRowWithNextID(CBMProjectTables.tblStandInitialization,
-                "StandInitID", "Name", string.Format(StandInitScenario, ProjectName));
+            projectCreationLookups.StandInitID = ProjectDataset.AddRowWithNextID(
+                CBMProjectTables.tblStandInitialization, "StandInitID",
+                "Name", string.Format(StandInitScenario, ProjectName));
         }
     }
 }

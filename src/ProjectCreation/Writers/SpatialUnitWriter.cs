@@ -131,9 +131,9 @@ namespace CBMSIT.ProjectCreation.Writers
             DataRow defaultRow = lookup.tblSPUDefault.Select("SPUID = " + defaultSPUID)[0];
             int adminBoundaryID = Convert.ToInt32(defaultRow["AdminBoundaryID"]);
             int ecoBoundaryID = Convert.ToInt32(defaultRow["EcoBoundaryID"]);
-            DataRow row = FindRow(CBMProjectTables.tblSPU, "DefaultSPUID", defaultSPUID);
+            DataRow row = ProjectDataset.FindRow(CBMProjectTables.tblSPU, "DefaultSPUID", defaultSPUID);
             int spuID = row != null ? Convert.ToInt32(row["SPUID"]) :
-                AddRowWithNextID(CBMProjectTables.tblSPU, "SPUID", "DefaultSPUID", defaultSPUID,
+                ProjectDataset.AddRowWithNextID(CBMProjectTables.tblSPU, "SPUID", "DefaultSPUID", defaultSPUID,
                     "AdminBoundaryID", adminBoundaryID, "EcoBoundaryID", ecoBoundaryID);
             SPUIDByDefaultSPUName.Add(defaultSPUName, spuID);
             projectCreationLookups.UserSPUIDToDefaultSPUDataLookup.Add(spuID,
@@ -150,7 +150,7 @@ namespace CBMSIT.ProjectCreation.Writers
         /// </summary>
         private int GetSPUGroup(string name, List<int> spuIDs, HashSet<int> defaultSPUIDs)
         {
-            DataRow row = FindRow(CBMProjectTables.tblSPUGroup, "Name", name);
+            DataRow row = ProjectDataset.FindRow(CBMProjectTables.tblSPUGroup, "Name", name);
             int id;
             if (row != null)
             {
@@ -158,7 +158,7 @@ namespace CBMSIT.ProjectCreation.Writers
             }
             else
             {
-                id = AddRowWithNextID(CBMProjectTables.tblSPUGroup, "SPUGroupID", "Name", name);
+                id = ProjectDataset.AddRowWithNextID(CBMProjectTables.tblSPUGroup, "SPUGroupID", "Name", name);
                 foreach (int spuID in spuIDs)
                 {
                     DataRow lookupRow = ProjectDataset[CBMProjectTables.tblSPUGroupLookup].NewRow();
