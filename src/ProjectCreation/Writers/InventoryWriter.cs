@@ -38,6 +38,9 @@ namespace CBMSIT.ProjectCreation.Writers
             }
             if (userdata.InitializedInventory != null)
             {
+                // every other value of a row goes to the column of its name
+                FieldInfo[] fields = typeof(InitializedInventory).GetFields().Where(field =>
+                    ProjectDataset[CBMProjectTables.tblSVLAttributes].Columns.Contains(field.Name)).ToArray();
                 foreach (InitializedInventory row in userdata.InitializedInventory)
                 {
                     int inventoryID = AddInventory(row.ClassifierValues, "Age", row.Age, "Area", row.Area,
@@ -48,13 +51,9 @@ namespace CBMSIT.ProjectCreation.Writers
                     {
                         svl["KyotoFlag" + (i + 1)] = row.KyotoFlags[i];
                     }
-                    // every other value of the row goes to the column of its name
-                    foreach (FieldInfo field in typeof(InitializedInventory).GetFields())
+                    foreach (FieldInfo field in fields)
                     {
-                        if (svl.Table.Columns.Contains(field.Name))
-                        {
-                            svl[field.Name] = field.GetValue(row);
-                        }
+                        svl[field.Name] = field.GetValue(row);
                     }
                     ProjectDataset[CBMProjectTables.tblSVLAttributes].Rows.Add(svl);
                 }
